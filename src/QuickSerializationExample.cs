@@ -2,11 +2,16 @@ using UnityEngine;
 using IxneLor;
 
 /// <summary>
-/// Calls to a serializer field that nothing here assigns, each tied to a button or similar UI call.
+/// Calls to the save data singleton (taken when the object wakes), each tied to a button or similar UI call.
 /// </summary>
 public class QuickSerializationExample : MonoBehaviour
 {
     private sellario_QuickSerialization quickSerializer;
+
+    void Awake()
+    {
+        quickSerializer = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
+    }
 
     public void AddStringData()
     {

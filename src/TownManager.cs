@@ -398,7 +398,7 @@ public class TownManager : MonoBehaviour
         var sceneMgr = sellario_Singleton<sellario_SceneManager>.GetInstance();
         // Until level [0,2] has at least one star, the train is placed at the station's z and set
         // to stand still. After that it starts from the start position's z and runs.
-        if (sceneMgr.levelData != null && sceneMgr.levelData[0, 2].bestStars >= 1)
+        if (sceneMgr.levelData != null && (int)sceneMgr.levelData[0, 2].bestStars >= 1)
         {
             trainIsTrainMoving = true;
             // Only z is taken from the marker object; x and y stay where the train was placed in

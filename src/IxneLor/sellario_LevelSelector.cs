@@ -324,19 +324,19 @@ namespace IxneLor
 					// Set this level interactable.
 					tmpButton.interactable = true;
 
-					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 3)
+					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 3)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star3NameMain, false);
 					}
 
-					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 2)
+					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 2)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star2NameMain, false);
 					}
 
-					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 1)
+					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 1)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star1NameMain, false);

@@ -173,7 +173,7 @@ namespace IxneLor
 
 		// Score name main
 		[HideInInspector]
-		public static readonly string scoreNameMain  = "Background/Score";
+		public static readonly string scoreNameMain  = "/Background/Score";
 
 		// Score name igm
 		[HideInInspector]

@@ -85,4 +85,29 @@ namespace ProGrids
 			}
 		}
 	}
+
+	// Axes that the helpers above mask. None and Any fall to their default case.
+	public enum Axis
+	{
+		None,
+		X,
+		Y,
+		Z,
+		NegX,
+		NegY,
+		NegZ,
+		Any
+	}
+
+	// Units of the snap grid, see SnapUnitValue.
+	public enum SnapUnit
+	{
+		Meter,
+		Centimeter,
+		Millimeter,
+		Inch,
+		Foot,
+		Yard,
+		Parsec
+	}
 }

@@ -1,0 +1,181 @@
+// Stand-in for Unity's Component, Behaviour and MonoBehaviour (not the engine): coroutines and Invoke
+// run on the frames of Engine.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject owner;
+
+		public GameObject gameObject
+		{
+			get { return owner; }
+		}
+
+		public Transform transform
+		{
+			get { return owner.transform; }
+		}
+
+		public override string name
+		{
+			get { return owner.name; }
+			set { owner.name = value; }
+		}
+
+		public string tag
+		{
+			get { return owner.tag; }
+			set { owner.tag = value; }
+		}
+
+		public T GetComponent<T>()
+		{
+			return owner.GetComponent<T>();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return owner.GetComponent(type);
+		}
+
+		public Component GetComponent(string type)
+		{
+			return owner.GetComponent(type);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return owner.GetComponents<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return owner.GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return owner.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return owner.GetComponentInChildren<T>();
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			return owner.GetComponentInParent<T>();
+		}
+
+		public bool CompareTag(string other)
+		{
+			return owner.tag == other;
+		}
+
+		public void SendMessage(string methodName)
+		{
+			owner.SendMessage(methodName);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			owner.SendMessage(methodName, value);
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledFlag = true;
+		internal bool awoken;
+		internal bool started;
+		internal bool enableSent;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set
+			{
+				if (enabledFlag == value)
+					return;
+				enabledFlag = value;
+				Engine.EnabledChanged(this);
+			}
+		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return enabledFlag && owner.activeInHierarchy; }
+		}
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Engine.StartCoroutine(this, routine);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Engine.FindMessage(GetType(), methodName);
+			if (m == null)
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			object[] args = m.GetParameters().Length == 1 ? new[] { value } : new object[0];
+			return StartCoroutine((IEnumerator)m.Invoke(this, args));
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null)
+				routine.done = true;
+		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.StopCoroutines(this);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Engine.AddInvoke(this, methodName, time, -1f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			Engine.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke()
+		{
+			Engine.CancelInvoke(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.IsInvoking(this, methodName);
+		}
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+	}
+}
