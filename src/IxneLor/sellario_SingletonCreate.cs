@@ -18,25 +18,7 @@ namespace IxneLor
 
 				if (instance == null)
 				{
-					Object prefab = Resources.Load(typeof(T).Name);
-
-					if (prefab == null)
-					{
-						Debug.LogError("Can't find the prefab " + typeof(T).Name + " in Resources.");
-						return null;
-					}
-
-					GameObject createdObject = Instantiate(prefab) as GameObject;
-
-					if (createdObject != null)
-					{
-						instance = createdObject.GetComponent<T>();
-					}
-
-					if (instance == null)
-					{
-						Debug.LogError("The prefab " + typeof(T).Name + " has no " + typeof(T).Name + " component.");
-					}
+					instance = (Instantiate(Resources.Load(typeof(T).Name)) as GameObject).GetComponent<T>();
 				}
 			}
 

@@ -13,29 +13,17 @@ namespace IxneLor
 			sellario_SceneManager sceneManager = sellario_Singleton<sellario_SceneManager>.GetInstance();
 
 			bool isMatch3Due = sceneManager.nextAdditionalLevelIndex == sceneManager.currentLevelIndex;
+			solitaireButton.gameObject.SetActive(!isMatch3Due);
+			match3Button.gameObject.SetActive(isMatch3Due);
 
-			if (solitaireButton != null)
-			{
-				solitaireButton.gameObject.SetActive(!isMatch3Due);
-			}
-
-			if (match3Button != null)
-			{
-				match3Button.gameObject.SetActive(isMatch3Due);
-			}
-
-			// The index is within the page; the intro levels (-2, -1) count as the first level.
-			int levelNumber = (sceneManager.currentLevelIndex > 0 ? sceneManager.currentLevelIndex : 0) + 1;
-
+			// The index is within the page.
+			int levelNumber = sceneManager.currentLevelIndex + 1;
 			if (sceneManager.levelData != null)
 			{
 				levelNumber += sceneManager.currentPageIndex * sceneManager.levelData.GetLength(0);
 			}
 
-			if (solitaireButton != null)
-			{
-				sellario_UtilsUI.SetTextForGivenSelectable(solitaireButton, sellario_QuickLocalization.GetText("Level") + " " + levelNumber);
-			}
+			sellario_UtilsUI.SetTextForGivenSelectable(solitaireButton, sellario_QuickLocalization.GetText("Level") + " " + levelNumber);
 		}
 	}
 }
