@@ -176,7 +176,8 @@ namespace IxneLor
 							}
 
 							// Update the text component (the score will be display here later, when the player completes this level).
-							Text tmpText = levelButtons[k].butObject.GetComponentInChildren<Text>();
+							// The button was hidden above, so its inactive children are searched too.
+							Text tmpText = levelButtons[k].butObject.GetComponentInChildren<Text>(true);
 
 							if (tmpText)
 							{

@@ -233,7 +233,8 @@ namespace IxneLor
             {
                 if (uiManagerObject != null)
                 {
-                    uiManagerObject.ChangeToSceneLevel(sellario_UIDefines.levelMainMenuName);
+                    // Without the in-game menu: the main menu is no level.
+                    uiManagerObject.ChangeToScene(sellario_UIDefines.levelMainMenuName);
                 }
                 return;
             }

@@ -474,6 +474,7 @@ namespace IxneLor
         {
             string prefabDef = Defines.GetPrefabDefaultKey();
             PlayerPrefs.SetInt(prefabDef + sellario_PrefsDefines.fullScreenOption, Screen.fullScreen ? 1 : 0);
+            PlayerPrefs.Save();
             // Kills the process directly after saving the fullscreen preference, so no further
             // quit handling or saves run.
             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -517,6 +518,9 @@ namespace IxneLor
                     if (!fromIGM)
                     {
                         sm.currentLevelIndex = -1;
+                        // The intro's progress is saved from here on, so the town's first load reads it
+                        // back instead of resetting the new game.
+                        sm.isNewGame = false;
                         sm.SaveProfile();
                         ChangeToScene(sellario_UIDefines.intro2LevelSceneName);
                     }

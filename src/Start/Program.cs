@@ -63,8 +63,17 @@ namespace Start
 				break;
 			case "click":
 				Button button = Usable<Button>(rest, "click");
-				if (button != null)
-					button.onClick.Invoke();
+				// As Unity's event system does for a click, an exception in a listener is logged and the game goes on.
+				try
+				{
+					if (button != null)
+						button.onClick.Invoke();
+				}
+				catch (Exception e)
+				{
+					Debug.LogError(e.GetType().Name + ": " + e.Message + " (click " + rest + ")");
+					Console.Error.WriteLine(e);
+				}
 				break;
 			case "type":
 				InputField field = Usable<InputField>(args.Length > 0 ? args[0] : string.Empty, "type");

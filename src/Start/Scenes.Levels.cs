@@ -25,13 +25,13 @@ namespace Start
 			GameObject canvas = Build.Obj("CanvasIGM");
 			canvas.AddComponent<Canvas>();
 			sellario_UIManager ui = Build.Obj("sellario_UIManager", canvas).AddComponent<sellario_UIManager>();
-			KeyBtn("PauseButton", canvas, "Pause", () => ui.ShowMenu(true));
+			Build.KeyBtn("PauseButton", canvas, "Pause", () => ui.ShowMenu(true));
 
 			GameObject pause = Build.Obj("InGameMenu", canvas, false);
 			Build.Label("Title", pause, "", "Pause");
-			KeyBtn("Resume", pause, "Resume", () => { ui.HideMenu(); ui.Solitaire_Resume_button(); });
-			KeyBtn("Retry", pause, "Retry", ui.ReloadLevel);
-			KeyBtn("MainMenu", pause, "MainMenu", () => ui.ReturnToMMenu(true));
+			Build.KeyBtn("Resume", pause, "Resume", () => { ui.HideMenu(); ui.Solitaire_Resume_button(); });
+			Build.KeyBtn("Retry", pause, "Retry", ui.ReloadLevel);
+			Build.KeyBtn("MainMenu", pause, "MainMenu", () => ui.ReturnToMMenu(true));
 
 			GameObject end = Build.Panel("EndMenu", canvas).gameObject;
 			GameObject looseLabel = Build.Img("LooseLabel", canvas, false).gameObject;
@@ -42,9 +42,9 @@ namespace Start
 				"TakenGoldCards", "Multiplier_ETC2", "Gold2", "BonusLine", "Gold3", "Gold4" })
 				Build.Label(name, end);
 			GameObject line3 = Build.Img("Line3", end).gameObject;
-			KeyBtn("Continue", end, "Continue", () => ui.ReturnToMMenu(false));
-			KeyBtn("Next", end, "Next", ui.NextLevel);
-			KeyBtn("Retry", end, "Retry", ui.ReloadLevel);
+			Build.KeyBtn("Continue", end, "Continue", () => ui.ReturnToMMenu(false));
+			Build.KeyBtn("Next", end, "Next", ui.NextLevel);
+			Build.KeyBtn("Retry", end, "Retry", ui.ReloadLevel);
 
 			Build.Set(ui, "inGameMenu", pause);
 			Build.Set(ui, "endMenu", end.GetComponent<Animator>());
@@ -76,7 +76,7 @@ namespace Start
 			GameObject canvas = Build.Obj("Canvas");
 			canvas.AddComponent<Canvas>();
 			sellario_UIManager ui = Build.Obj("sellario_UIManager", canvas).AddComponent<sellario_UIManager>();
-			KeyBtn("BackToTown", canvas, "Town", () => ui.ChangeToScene(sellario_UIDefines.townLevelSceneName));
+			Build.KeyBtn("BackToTown", canvas, "Town", () => ui.ChangeToScene(sellario_UIDefines.townLevelSceneName));
 		}
 
 		// A story scene: its dialogs, opened at their first key by a button, and the UI manager their end uses.
@@ -107,14 +107,6 @@ namespace Start
 		{
 			Button b = Build.Btn(name, parent, label);
 			b.onClick.AddListener(() => { b.gameObject.SetActive(false); dialog.DisplayText(key); });
-		}
-
-		// A button whose label is localized by key.
-		static Button KeyBtn(string name, GameObject parent, string key, UnityEngine.Events.UnityAction onClick)
-		{
-			Button b = Build.Btn(name, parent, string.Empty, onClick);
-			b.transform.Find("Text").gameObject.AddComponent<sellario_TextLocalizer>().key = key;
-			return b;
 		}
 	}
 }

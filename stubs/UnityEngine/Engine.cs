@@ -442,6 +442,7 @@ namespace UnityEngine
 					if (!go.keepOnLoad)
 						DestroyNow(go);
 				touching.Clear();
+				GUI.drawnThisFrame.Clear();
 				activeScene = op.sceneName;
 			}
 			building = true;

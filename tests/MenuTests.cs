@@ -1,0 +1,318 @@
+// The menu scenes driven as a player would: splash, language, main menu (profiles, options, play, quit,
+// achievements, credits) and the examples scene.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using IxneLor;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class MenuTests
+	{
+		const string Prefix = "Northwind Games.SCWG.";
+
+		// The menu after the tap on its splash (the fade to black takes a second).
+		static readonly string[] OpenMenu = { "tap", "wait 1.1" };
+
+		static string[] Menu(params string[] commands)
+		{
+			return OpenMenu.Concat(commands).ToArray();
+		}
+
+		// The stored prefs, by key without the game's prefix (strings decoded).
+		static Dictionary<string, string> Prefs(Player player)
+		{
+			var prefs = new Dictionary<string, string>();
+			foreach (string line in File.ReadAllLines(Path.Combine(player.Home, "unity3d", "Northwind Games", "SCWG", "prefs.txt")))
+			{
+				string[] parts = line.Split('\t');
+				string value = parts[0] == "S" ? Encoding.UTF8.GetString(Convert.FromBase64String(parts[2])) : parts[2];
+				prefs[Encoding.UTF8.GetString(Convert.FromBase64String(parts[1])).Replace(Prefix, string.Empty)] = value;
+			}
+			return prefs;
+		}
+
+		static string ProfileFile(Player player, string name)
+		{
+			return Path.Combine(player.SaveFolder, sellario_Utils.EncodeTo64(name) + ".sellario");
+		}
+
+		// The first line (the scene) of each show.
+		static string[] Screens(string output)
+		{
+			return output.Split("> show\n").Skip(1).Select(s => s.Split('\n')[0]).ToArray();
+		}
+
+		// The part of the output from the given command line on.
+		static string After(string output, string command)
+		{
+			return output.Substring(output.IndexOf("> " + command + "\n", StringComparison.Ordinal));
+		}
+
+		[Fact]
+		public void SplashShowsBothImagesByTimerAndByTapThenTheLanguageIsStored()
+		{
+			using (var player = new Player())
+			{
+				string timer = player.Play("SplashScreen", "wait 2.9", "show", "wait 3", "show", "wait 0.5", "show");
+				Assert.Contains("GUI: texture PlayBBLogo at (0, 0, 1280, 768), movie playing", timer);
+				// The second image restarts the 3 s timer, so the splash lasts two periods.
+				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: SplashScreen", "Scene: MainMenu" }, Screens(timer));
+
+				string tap = player.Play("SplashScreen", "tap", "show", "tap", "show", "wait 0.1", "show");
+				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: LanguageSelection", "Scene: MainMenu" }, Screens(tap));
+				Assert.Equal("1", Prefs(player)["GameLanguage"]);
+			}
+		}
+
+		[Fact]
+		public void LanguageChosenOnFirstRunIsKeptOnLaterRuns()
+		{
+			using (var player = new Player())
+			{
+				player.Play("LanguageSelection", "click Romanian", "wait 0.1");
+				Assert.Equal("2", Prefs(player)["GameLanguage"]);
+				string later = player.Play("LanguageSelection", "wait 0.1", "tap", "wait 1.2", "show");
+				Assert.Contains("Level MainMenu loaded.", later);
+				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Profil nou", later);
+				Assert.Equal("2", Prefs(player)["GameLanguage"]);
+			}
+		}
+
+		[Fact]
+		public void TapOnMenuSplashShowsMenuAndNewProfileBoxWithNoProfile()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("MainMenu", "show", "tap", "wait 0.5", "show", "wait 0.7", "show");
+				string[] shows = output.Split("> show\n").Skip(1).ToArray();
+				Assert.DoesNotContain("[Canvas/Menu/MainPanel/Play]", shows[0]);
+				Assert.DoesNotContain("[Canvas/Menu/MainPanel/Play]", shows[1]);
+				Assert.Contains("[Canvas/Menu/MainPanel/Play]", shows[2]);
+				Assert.Contains("Canvas/Menu/MainPanel/Play/Text: Play", shows[2]);
+				Assert.Contains("Canvas/Menu/NewProfileBox/NameField: \"\"", shows[2]);
+				Assert.Contains("[Canvas/Menu/NewProfileBox/OK] (off)", shows[2]);
+			}
+		}
+
+		[Fact]
+		public void ProfilesAreCreatedRefusedTwiceLoadedAndDeleted()
+		{
+			using (var player = new Player())
+			{
+				string create = player.Play("MainMenu", Menu("type NameField Ana", "show", "click OK", "wait 0.2"));
+				Assert.Contains("[Canvas/Menu/NewProfileBox/OK]\n", create);
+				Assert.True(File.Exists(ProfileFile(player, "Ana")));
+
+				string again = player.Play("MainMenu", Menu("show", "click Profiles", "click New", "type NameField Ana", "click OK", "show",
+					"click Window/Button2", "type NameField Bob", "click OK"));
+				Assert.Contains("Canvas/Menu/MainPanel/ProfileText: Welcome, Ana", again);
+				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Ana", again);
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: Profile exists", After(again, "click OK"));
+				Assert.True(File.Exists(ProfileFile(player, "Bob")));
+
+				string load = player.Play("MainMenu", Menu("show", "click Profiles", "click Profile1", "click Load", "show",
+					"click Delete", "show", "click Window/Button1", "show"));
+				Assert.Contains("ProfileText: Welcome, Bob", load);
+				Assert.Contains("ProfileText: Welcome, Ana", After(load, "click Load"));
+				Assert.Contains("Window/Title: Delete player", After(load, "click Delete"));
+				Assert.False(File.Exists(ProfileFile(player, "Ana")));
+				string deleted = After(load, "click Window/Button1");
+				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Bob", deleted);
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/Profile2] (off)", deleted);
+			}
+		}
+
+		[Fact]
+		public void FiveProfilesFillTheSlotsAndTurnNewOff()
+		{
+			using (var player = new Player())
+			{
+				player.Play("MainMenu", Menu("type NameField Ana", "click OK"));
+				foreach (string name in new[] { "Bob", "Cat", "Dan", "Eve" })
+					File.Copy(ProfileFile(player, "Ana"), ProfileFile(player, name));
+				string five = player.Play("MainMenu", Menu("click Profiles", "show", "click New"));
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/Profile5]\n", five);
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/New] (off)", five);
+				Assert.Contains("click refused: New is disabled", five);
+				Assert.DoesNotContain("More profiles", five);
+
+				File.Copy(ProfileFile(player, "Ana"), ProfileFile(player, "Fay"));
+				Assert.Contains("Warning: More profiles than we can display", player.Play("MainMenu", "wait 0.1"));
+			}
+		}
+
+		[Fact]
+		public void OptionsShowSaveVolumesQualityAndFullScreen()
+		{
+			using (var player = new Player())
+			{
+				string first = player.Play("MainMenu", Menu("click Options", "show", "slide SoundSlider 0.25", "slide MusicSlider 0.5",
+					"click Save", "toggle HighQuality", "show", "click Window/Button2", "key LeftAlt Return"));
+				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider: <1.00>", first);
+				Assert.Contains("Canvas/Menu/OptionsPanel/HighQuality: [x]", first);
+				Assert.Contains("Canvas/Menu/OptionsPanel/Language: {English, Romanian} #0", first);
+				Assert.Contains("Window/Title: Quality", After(first, "toggle HighQuality"));
+				Dictionary<string, string> prefs = Prefs(player);
+				Assert.Equal("0.25", prefs["SFXVolume"]);
+				Assert.Equal("0.5", prefs["MusicVolume"]);
+				Assert.Equal("0", prefs["HighQuality"]);
+				Assert.Equal("0", prefs["FullScreen"]);
+
+				// SetResolution applies the stored full-screen flag; filling the panel shows no quality message.
+				string second = player.Play("MainMenu", Menu("click Options", "show"));
+				Assert.Contains("Sound: MainMenuMusic", second);
+				Assert.Contains("(volume 0.50)", second);
+				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider: <0.25>", second);
+				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider/Text: 25%", second);
+				Assert.Contains("Canvas/Menu/OptionsPanel/MusicSlider/Text: 50%", second);
+				Assert.Contains("Canvas/Menu/OptionsPanel/HighQuality: [ ]", second);
+				Assert.Contains("Canvas/Menu/OptionsPanel/FullScreen: [ ]", second);
+				Assert.DoesNotContain("Title: Quality", second);
+			}
+		}
+
+		[Fact]
+		public void PlayStartsNewGameThroughLoadingOrOffersResume()
+		{
+			using (var player = new Player())
+			{
+				player.Play("MainMenu", Menu("type NameField Ana", "click OK"));
+				string play = player.Play("MainMenu", Menu("click Play", "wait 0.02", "show", "wait 0.02", "show", "wait 0.02", "show", "wait 0.1"));
+				Assert.Contains("Canvas/LoadingBar/Text: Loading 0%", play);
+				Assert.Contains("Canvas/LoadingBar/Text: Loading 33%", play);
+				Assert.Contains("Canvas/LoadingBar/Text: Loading 66%", play);
+				Assert.Contains("Level Intro loaded.", play);
+
+				// A saved game, as the town leaves it: past the intro levels, with level data.
+				string home = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", player.Home);
+				sellario_QuickSerialization store = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
+				store.ResetData();
+				store.filePath = "/" + sellario_Utils.EncodeTo64("Ana") + ".sellario";
+				store.LoadFromFile();
+				store.AddData<int>("SMCurrentLevelIndex", 0);
+				store.AddData<bool>(sellario_PrefsDefines.hasNewGameMenuSave, true);
+				store.SaveToFile();
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+
+				string resume = player.Play("MainMenu", Menu("click Play", "show", "click Window/Button3", "wait 0.2"));
+				Assert.Contains("Window/Message: Start a new game or resume the saved one?", resume);
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Button1/Text: New", resume);
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Button3/Text: Resume", resume);
+				Assert.Contains("Level TownLevel loaded.", resume);
+			}
+		}
+
+		[Fact]
+		public void QuitAsksNoClosesYesEndsTheProgram()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("MainMenu", Menu("click Quit", "show", "click Window/Button3", "show", "click Quit", "click Window/Button1", "show"));
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Message: Do you want to quit the game?", output);
+				Assert.DoesNotContain("Window/Title", After(output, "click Window/Button3"));
+				Assert.EndsWith("> click Window/Button1", output.TrimEnd());
+				Assert.Equal("1", Prefs(player)["FullScreen"]);
+			}
+		}
+
+		[Fact]
+		public void AchievementsGainProgressNotifyResetAndSurviveRestart()
+		{
+			using (var player = new Player())
+			{
+				string gain = player.Play("Examples", "click GetAchievement1", "click GetAchievement2", "show", "wait 11", "show");
+				string shown = After(gain, "show");
+				Assert.Contains("Canvas/Notification(Clone)/Description: First Steps", shown);
+				Assert.Contains("List/Button(Clone)/Description: You won level 2.", shown);
+				Assert.Contains("List/Button(Clone)/Remaining: Houses 0.5/1", shown);
+				Assert.DoesNotContain("Notification", After(gain, "wait 11"));
+				Assert.DoesNotContain("ACH1", Prefs(player)["Achievements"]);
+
+				string menu = player.Play("MainMenu", Menu("click Achievements", "show"));
+				Assert.Contains("Canvas/Menu/AchievementsPanel/List/Button(Clone)/Description: You won level 2.", menu);
+				Assert.Contains("Canvas/Menu/AchievementsPanel/List/Button(Clone)/Remaining: Houses 0.5/1", menu);
+
+				string reset = player.Play("Examples", "click ResetAchievements", "show");
+				Assert.Contains("List/Button(Clone)/Description: Win level 2.", reset);
+				Assert.Contains("Remaining: Houses 0/1", reset);
+			}
+		}
+
+		[Fact]
+		public void MessageBoxExampleShowsOneButtonOrTheIconBoxAndRunsTheAction()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("Examples", "click Test1", "show", "click Window/Button2", "show", "click Test2", "show");
+				string test1 = After(output, "click Test1");
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: MSB Title!", test1);
+				Assert.Contains("[Canvas/sellario_MessageBox/Window/Button2]", test1);
+				Assert.DoesNotContain("Window/Button1]", test1.Split("> click")[1]);
+				Assert.Contains("Canvas/TextMB/TextDisplay: Button 3", After(output, "click Window/Button2"));
+				string test2 = After(output, "click Test2");
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: \n", test2);
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Button1/Text: Gotcha!", test2);
+			}
+		}
+
+		[Fact]
+		public void SerializationExampleButtonsRoundTripThroughPrefsXmlAndFile()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("Examples", "click AddStringData", "click AddIntData", "click AddFloatData", "click AddDoubleArray",
+					"click AddVector2", "click GetIntData", "click GetFloatData", "click SaveToPrefs", "click SaveToXML", "click SaveToFile",
+					"click RemoveStringData", "click RemoveVector2", "click RemoveDoubleArray", "click GetStringData",
+					"click LoadFromPrefs", "click GetStringData", "click RemoveStringData",
+					"click LoadFromXML", "click GetVector2", "click RemoveVector2", "click LoadFromFile", "click GetDoubleArray", "click GetVector2");
+				Assert.Contains("Int from prefs: 666 Type: System.Int32", output);
+				Assert.Contains("Float from prefs: 3.14159 Type: System.Single", output);
+				Assert.Contains("Remove String from prefs: False", output);
+				Assert.Contains("> click GetStringData\nString from prefs:  Type: \n", output);
+				Assert.Contains("> click GetStringData\nString from prefs: 6;8;9 Type: System.String", After(output, "click LoadFromPrefs"));
+				Assert.Contains("Vector2 from prefs: 666, 123 Type: UnityEngine.Vector2", After(output, "click LoadFromXML"));
+				Assert.Contains("Double array from prefs: 3.141590118408203, 1.414199948310852 Type: System.Double[]", After(output, "click LoadFromFile"));
+				Assert.Contains("Vector2 from prefs: 666, 123", After(output, "click LoadFromFile"));
+				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.dat")));
+				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.xml")));
+				Assert.Contains("QuickSerialization", string.Join(" ", Prefs(player).Keys));
+			}
+		}
+
+		[Fact]
+		public void LocalizationExamplePrintsEnglishThenRomanian()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("Examples", "wait 0.02");
+				Assert.Contains("Data: Language\nData: English\nData (same string as above, but from attributes): English\n"
+					+ "Data: Limbă\nData: Engleză\nData (same string as above, but from attributes): Engleză\n", output);
+			}
+		}
+
+		[Fact]
+		public void CreditsToggleSlideOutAndObjectBrowserPages()
+		{
+			using (var player = new Player())
+			{
+				string output = player.Play("MainMenu", Menu("click Credits", "show", "click Next", "click Next", "show", "click Prev", "show",
+					"click Close", "wait 0.3", "show"));
+				string[] shows = output.Split("> show\n").Skip(1).ToArray();
+				Assert.Contains("ObjectBrowserMenu/Page1/Text:", shows[0]);
+				Assert.Contains("[Canvas/Menu/CreditsPanel/Window/ObjectBrowserMenu/Next]", shows[0]);
+				Assert.DoesNotContain("ObjectBrowserMenu/Prev]", shows[0]);
+				Assert.Contains("ObjectBrowserMenu/Page3/Text: Page 3", shows[1]);
+				Assert.DoesNotContain("ObjectBrowserMenu/Next]", shows[1]);
+				Assert.Contains("ObjectBrowserMenu/Page2/Text: Page 2", shows[2]);
+				Assert.Contains("ObjectBrowserMenu/Prev]", shows[2]);
+				Assert.DoesNotContain("CreditsPanel", shows[3]);
+			}
+		}
+	}
+}
