@@ -18,8 +18,9 @@ namespace IxneLor
 						Debug.LogError ("Couldn't get the UI Manager!");
 					} else {
 						uiManager.DisplayGameOverMenu (totalScore, completedPercent, 1.2f, 10, 5, 1000, sellario_SceneManagerLevelData.medal_enum.silver_medal);
+						// Finished only once shown: the in-game menu loads a few frames after the level, so an early hit tries again.
+						isFinished = true;
 					}
-					isFinished = true;
 				}
 			}
 		}

@@ -518,9 +518,6 @@ namespace IxneLor
                     if (!fromIGM)
                     {
                         sm.currentLevelIndex = -1;
-                        // The intro's progress is saved from here on, so the town's first load reads it
-                        // back instead of resetting the new game.
-                        sm.isNewGame = false;
                         sm.SaveProfile();
                         ChangeToScene(sellario_UIDefines.intro2LevelSceneName);
                     }

@@ -42,8 +42,8 @@ namespace Start
 				"TakenGoldCards", "Multiplier_ETC2", "Gold2", "BonusLine", "Gold3", "Gold4" })
 				Build.Label(name, end);
 			GameObject line3 = Build.Img("Line3", end).gameObject;
-			Build.KeyBtn("Continue", end, "Continue", () => ui.ReturnToMMenu(false));
-			Build.KeyBtn("Next", end, "Next", ui.NextLevel);
+			Build.KeyBtn("Continue", end, "Continue", () => { ui.SaveLevelSelector(); ui.ReturnToMMenu(false); });
+			Build.KeyBtn("Next", end, "Next", () => { ui.SaveLevelSelector(); ui.NextLevel(); });
 			Build.KeyBtn("Retry", end, "Retry", ui.ReloadLevel);
 
 			Build.Set(ui, "inGameMenu", pause);

@@ -282,7 +282,7 @@ namespace Start
 
 			// The cinematics' objects and sounds.
 			GameObject cinema = Build.Obj("Cinematics");
-			GameObject mineSmoke = Build.Obj("CinematicMineSmoke", cinema, false);
+			GameObject mineSmoke = Prop("CinematicMineSmoke", cinema, false, "smoke cloud");
 			mineSmoke.AddComponent<AI_GenerateSmoke>().particleObject = puff;
 			Build.Set(town, "cinematicMineSmoke1", mineSmoke);
 			Build.Set(town, "cinematicMineExplosion", Build.Audio("MineExplosion", cinema, "MineExplosion"));
