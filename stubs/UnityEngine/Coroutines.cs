@@ -53,6 +53,5 @@ namespace UnityEngine
 			internal set { progressValue = value; }
 		}
 
-		public bool allowSceneActivation = true;
 	}
 }

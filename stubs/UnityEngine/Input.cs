@@ -13,11 +13,6 @@ namespace UnityEngine
 			return mouseDown.Contains(button);
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return mouseDown.Contains(button);
-		}
-
 		public static bool GetKey(KeyCode key)
 		{
 			return keysDown.Contains(key);

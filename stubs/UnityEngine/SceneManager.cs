@@ -10,11 +10,6 @@ namespace UnityEngine.SceneManagement
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
 
-		public bool IsValid()
-		{
-			return name != null;
-		}
-
 		public GameObject[] GetRootGameObjects()
 		{
 			return Engine.Roots();

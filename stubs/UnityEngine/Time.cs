@@ -7,6 +7,5 @@ namespace UnityEngine
 		public static float deltaTime { get { return 1f / 60f; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static int frameCount { get; internal set; }
-		public static float timeScale = 1f;
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
 		public Quaternion rotation = Quaternion.identity;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -66,11 +65,6 @@ namespace UnityEngine
 				Engine.ActiveChanged(gameObject, !wasActive);
 		}
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		// A child by name, or a path "a/b" below this transform; inactive children too.
 		public Transform Find(string path)
 		{
@@ -101,15 +95,6 @@ namespace UnityEngine
 			}
 			else
 				Engine.MoveRootLast(gameObject);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (parentTransform != null)
-			{
-				parentTransform.children.Remove(this);
-				parentTransform.children.Insert(0, this);
-			}
 		}
 
 		public void Translate(Vector3 translation)

@@ -12,8 +12,5 @@ namespace UnityEngine
 			get { return alphaValue; }
 			set { alphaValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
 		}
-
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine.Events
 
 		// A null listener is ignored (a message box button with no action still gets its close listener).
 		public void AddListener(UnityAction call) { if (call != null) calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
 
 		// Runs a copy of the list: listeners added or removed meanwhile count from the next Invoke.
@@ -33,7 +32,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { if (call != null) calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke(T0 arg0)
