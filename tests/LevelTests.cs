@@ -10,7 +10,7 @@ using Medal = IxneLor.sellario_SceneManagerLevelData.medal_enum;
 
 namespace Tests
 {
-	public class LevelTests : IDisposable
+	public class LevelTests
 	{
 		// Main menu, the new-profile box (no profile yet), OK plays a new game: Loading, then Intro.
 		static readonly string[] NewGame = { "tap", "wait 1.1", "type NameField Ann", "click OK", "wait 0.2" };
@@ -27,18 +27,6 @@ namespace Tests
 			return start.Concat(commands).ToArray();
 		}
 
-		// What each show printed, in order.
-		static string[] Shows(string output)
-		{
-			return output.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0] + "\n").ToArray();
-		}
-
-		// The part of the output from the given command line on.
-		static string After(string output, string command)
-		{
-			return output.Substring(output.IndexOf("> " + command + "\n", StringComparison.Ordinal));
-		}
-
 		// The main menu's Play, Resume: the saved game in the town; its level selector opens the first level, whose
 		// in-game menu has just loaded (the level roll had no UI manager to end on yet).
 		static readonly string[] Level1 = { "tap", "wait 1.1", "click Play", "click Button3", "wait 0.2", "click PlaySolitaireButton",
@@ -47,55 +35,10 @@ namespace Tests
 		// The level ends by itself at a random frame (1 in 100 a frame), then its stars and total take up to 8 s.
 		const string LevelEnds = "wait 25";
 
-		public void Dispose()
-		{
-			// The engine of this process is left empty for the tests after these.
-			foreach (GameObject go in Engine.AllObjects(true))
-				if (go.transform.parent == null)
-					UnityEngine.Object.Destroy(go);
-			Engine.Frame();
-		}
-
-		// Ann's saved data in this process (the game's own store, on the player's files).
-		static sellario_QuickSerialization Store(Player player)
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", player.Home);
-			PlayerPrefs.Reload();
-			sellario_QuickSerialization store = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
-			store.ResetData();
-			store.filePath = "/" + sellario_Utils.EncodeTo64("Ann") + ".sellario";
-			store.LoadFromFile();
-			return store;
-		}
-
-		static int Saved(Player player, string key)
-		{
-			return Store(player).GetData<int>(key);
-		}
-
-		// Writes Ann's saved game (selected) as the game saves it: in the town at level 1, the General Store built.
-		static void SaveGame(Player player, int gold, Action<sellario_SceneManager> more = null)
-		{
-			Store(player).ResetData();
-			sellario_SceneManager sm = sellario_SceneManager.GetInstance();
-			sm.ResetData();
-			sm.currentLevelIndex = 0;
-			sm.gameMoney = gold;
-			sm.lastBuindingBuildIndex = 1;
-			sm.levelData = new sellario_SceneManagerLevelData[10, 10];
-			for (int i = 0; i < 100; i++)
-				sm.levelData[i % 10, i / 10] = new sellario_SceneManagerLevelData { levelToLoad = "Game" };
-			if (more != null)
-				more(sm);
-			sm.SaveData();
-			PlayerPrefs.SetString(Defines.GetPrefabDefaultKey() + sellario_PrefsDefines.selectedProfilePref, sellario_Utils.EncodeTo64("Ann"));
-			PlayerPrefs.Save();
-		}
-
 		// The achievements unlocked, from the encrypted prefs.
 		static string[] Unlocked(Player player)
 		{
-			Store(player);
+			player.Store("Ann");
 			string saved = sellario_EncryptionWrapper.DecryptRijndael(PlayerPrefs.GetString(Defines.GetPrefabDefaultKey() + "Achievements"), "CHANGE_ME_ACHIEVEMENT_SALT");
 			return saved.Split("-=!=-").Where(a => a.EndsWith("-=~=-1")).Select(a => a.Split("-=~=-")[0]).ToArray();
 		}
@@ -113,7 +56,7 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", "tap", "wait 1.1", "type NameField Ann", "click OK", "show", "wait 0.2", "show",
 					"click StartDialog", "show", "tap", "show", "tap", "show", "tap", "wait 0.3", "show");
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.StartsWith("Scene: Loading", shows[0]);
 				Assert.Equal("Scene: Intro\n  [Canvas/StartDialog]\n  Canvas/StartDialog/Text: Start\n", shows[1]);
 				Assert.Equal("Scene: Intro\n  Canvas/DialogLeft/Box/Text: Long ago this was a busy gold rush town.\n", shows[2]);
@@ -121,7 +64,7 @@ namespace Tests
 				Assert.Contains("Canvas/DialogLeft/Box/Text: You arrive with a deck", shows[4]);
 				Assert.StartsWith("Scene: stage_Intro1\n  [Canvas/Tutorial]\n", shows[5]);
 				Assert.Contains("[CanvasIGM/PauseButton]", shows[5]);
-				Assert.Contains("Sound: tutorial_music", After(output, "tap"));
+				Assert.Contains("Sound: tutorial_music", Player.After(output, "tap"));
 				Assert.DoesNotContain("Error", output);
 			}
 		}
@@ -133,7 +76,7 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", Then(ToStage1, "click Tutorial", "show", "tap", "tap", "show", "click Cheat2", "show",
 					"wait 5", "show", "click EndMenu/Continue", "wait 0.2", "show", "click StartDialog", "tap", "show", "tap", "wait 0.3", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("Canvas/DialogTutorial/Box/Text: Take a card", shows[0]);
 				Assert.DoesNotContain("Dialog", shows[1]);
 				// Silver: 30 cards taken, 10 of them gold, gold 20 spread over them (13 + 6), no bonus bought.
@@ -146,13 +89,13 @@ namespace Tests
 				// The second star 2 s on, the total 3 s after it, with the gold sound.
 				Assert.Contains("AllStars/FullStar2: *", shows[3]);
 				Assert.Contains("CanvasIGM/EndMenu/Gold4: 19\n", shows[3]);
-				Assert.Contains("Sound: gold", After(output, "wait 5"));
+				Assert.Contains("Sound: gold", Player.After(output, "wait 5"));
 				Assert.Equal("Scene: Intro2\n  [Canvas/StartDialog]\n  Canvas/StartDialog/Text: Start\n", shows[4]);
 				Assert.Contains("Canvas/DialogLeft/Box/Text: Let's go to the town", shows[5]);
 				Assert.Contains("Scene: TownLevel\n  Canvas/DialogLeft/Box/Text: Welcome to the town.", shows[6]);
 				// Continue saved the run at the second intro level with the gold won.
-				Assert.Equal(-1, Saved(player, "SMCurrentLevelIndex"));
-				Assert.Equal(219, Saved(player, "SMGameMoney"));
+				Assert.Equal(-1, player.Store("Ann").GetData<int>("SMCurrentLevelIndex"));
+				Assert.Equal(219, player.Store("Ann").GetData<int>("SMGameMoney"));
 			}
 		}
 
@@ -163,7 +106,7 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", Then(ToStage2, "show", "click Tutorial", "show", "tap", "tap", "click Cheat1",
 					"click EndMenu/Continue", "wait 0.2", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.StartsWith("Scene: stage_Intro2\n  [Canvas/Tutorial]", shows[0]);
 				Assert.Contains("Canvas/DialogTutorial/Box/Text: Gold cards give extra gold", shows[1]);
 				// The town's index 0 dialog (index -1 shows the welcome).
@@ -178,15 +121,15 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", Then(ToStage2, "click PauseButton", "show", "click InGameMenu/MainMenu", "wait 0.2", "show",
 					"tap", "wait 1.1", "click Play", "wait 0.2", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("CanvasIGM/InGameMenu/Title: Pause", shows[0]);
 				Assert.Equal("Scene: MainMenu\n", shows[1]);
 				// The gold won in stage_Intro1 was saved at Continue; the reset saved a fresh run.
-				Assert.Equal(-2, Saved(player, "SMCurrentLevelIndex"));
-				Assert.Equal(200, Saved(player, "SMGameMoney"));
+				Assert.Equal(-2, player.Store("Ann").GetData<int>("SMCurrentLevelIndex"));
+				Assert.Equal(200, player.Store("Ann").GetData<int>("SMGameMoney"));
 				// A new game again: no New/Resume question, straight to the intro.
 				Assert.StartsWith("Scene: Intro\n", shows[2]);
-				Assert.DoesNotContain("sellario_MessageBox", After(output, "click Play"));
+				Assert.DoesNotContain("sellario_MessageBox", Player.After(output, "click Play"));
 			}
 		}
 
@@ -195,11 +138,11 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500);
+				player.SaveGame("Ann", 500, 2, 1);
 				string output = player.Play("MainMenu", Then(Level1, "show", "focus false", "show", LevelEnds, "show",
 					"click EndMenu/Retry", "show", "click Button3", "click EndMenu/Next", "wait 0.3", LevelEnds, "show",
 					"click EndMenu/Continue", "wait 0.3", "tap", "click PlaySolitaireButton", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.StartsWith("Scene: Game\n  [CanvasIGM/PauseButton]", shows[0]);
 				Assert.Contains("> focus false\nGame paused.\nSound paused: level_music_", output);
 				Assert.Contains("CanvasIGM/InGameMenu/Title: Pause", shows[1]);
@@ -232,32 +175,20 @@ namespace Tests
 			}
 		}
 
-		// Levels won with gold, in the selector's order, with their scores (100, 101...).
-		static void Won(sellario_SceneManager sm, int levels, params string[] seen)
-		{
-			for (int k = 0; k < levels; k++)
-			{
-				sm.levelData[k % 10, k / 10].bestStars = Medal.gold__medal;
-				sm.levelData[k % 10, k / 10].bestScore = 100 + k;
-			}
-			foreach (string key in seen)
-				sm.executedStuff[key] = 1;
-		}
-
 		[Fact]
 		public void PopulationGrowsByMedalStepsOverTheBestAndALowerScoreKeepsTheBest()
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500, sm =>
+				player.SaveGame("Ann", 500, 2, 1, sm =>
 				{
-					Won(sm, 6, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog01-060");
+					Player.Won(sm, 6, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog01-060");
 					sm.levelData[6, 0].bestStars = Medal.bronze_medal;
 					sm.levelData[6, 0].bestScore = 20;
 				});
 				string output = player.Play("MainMenu", Then(Level1.Take(6).ToArray(), "click LevelButton6", "wait 0.14", LevelEnds, "show",
 					"click Cheat3", "wait 8.1", "show", "click Cheat1", "show", "click EndMenu/Continue", "wait 0.3", "tap", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				int score = Score(shows[0]);
 				int best = Math.Max(score, 20);
 				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: " + best + "\n", shows[0]);
@@ -280,10 +211,10 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500, sm => { Won(sm, 100, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog10-400"); sm.lastBuindingBuildIndex = 11; });
+				player.SaveGame("Ann", 500, 2, 1, sm => { Player.Won(sm, 100, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog10-400"); sm.lastBuindingBuildIndex = 11; });
 				string output = player.Play("MainMenu", Then(Level1.Take(6).Concat(Enumerable.Repeat("click NextButton", 9)).ToArray(),
 					"click LevelButton99", "wait 0.14", LevelEnds, "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("CanvasIGM/EndMenu/AllStars/FullStar2: *", shows[0]);
 				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: 199\n", shows[0]);
 				Assert.Equal(new[] { "ACH14", "ACH3" }, Unlocked(player).OrderBy(a => a));
@@ -295,12 +226,12 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 2000, sm => Won(sm, 1));
+				player.SaveGame("Ann", 2000, 2, 1, sm => Player.Won(sm, 1));
 				string output = player.Play("MainMenu", Then(Level1.Take(5).ToArray(), "click ForcedPlayMatch3Button", "show", "click Button1", "wait 0.2", "show",
 					"click BackToTown", "wait 0.2", "show", "tap", "click ShopButton", "click Item_10_percent_gold/Buy", "click Item_double_gold_perfect/Buy", "show",
 					"click ShopPanel/CloseButton", "click PlaySolitaireButton", "click LevelButton1", "wait 0.14", LevelEnds, "show", "click Cheat3", "wait 8.1", "show",
 					"click EndMenu/Continue", "wait 0.3", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Equal("Scene: GameM3\n  [Canvas/BackToTown]\n  Canvas/BackToTown/Text: Town\n", shows[1]);
 				Assert.Contains("Sound: match3_music", output);
 				Assert.StartsWith("Scene: TownLevel", shows[2]);
@@ -320,13 +251,13 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500);
+				player.SaveGame("Ann", 500, 2, 1);
 				string output = player.Play("MainMenu", Then(Level1, "click PauseButton", "click InGameMenu/MainMenu", "wait 0.2", "show"));
-				string show = Shows(output)[0];
+				string show = Player.Shows(output)[0];
 				Assert.StartsWith("Scene: TownLevel", show);
 				// Not reset to a new game (index -2, gold 200) as from an intro level.
-				Assert.Equal(0, Saved(player, "SMCurrentLevelIndex"));
-				Assert.Equal(500, Saved(player, "SMGameMoney"));
+				Assert.Equal(0, player.Store("Ann").GetData<int>("SMCurrentLevelIndex"));
+				Assert.Equal(500, player.Store("Ann").GetData<int>("SMGameMoney"));
 			}
 		}
 
@@ -336,7 +267,7 @@ namespace Tests
 			using (var player = new Player())
 			{
 				string output = player.Play("Outro", "click StartDialog", "show", "tap", "show", "tap", "wait 0.2", "show", "tap", "wait 1.1", "show");
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Equal("Scene: Outro\n  Canvas/DialogLeft/Box/Text: Every level is won and the town is alive again.\n", shows[0]);
 				Assert.Equal("Scene: Outro\n  Canvas/DialogRight/Box/Text: Thank you, stranger. This town is your home now.\n", shows[1]);
 				Assert.Equal("Scene: MainMenu\n", shows[2]);
@@ -353,7 +284,7 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", Then(ToStage1, "focus false", "show", "focus true", "show", "click Cheat0", "wait 3.1", "show",
 					"focus false", "click EndMenu/Retry", "show", "click Button3", "show", "click EndMenu/Retry", "click Button1", "wait 0.3", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("> focus false\nGame paused.\nSound paused: tutorial_music\n", output);
 				Assert.Contains("CanvasIGM/InGameMenu/Title: Pause", shows[0]);
 				Assert.Contains("> focus true\nGame resumed.\nSound resumed: tutorial_music\n", output);
@@ -365,14 +296,14 @@ namespace Tests
 				Assert.Contains("Sound: lose (volume 1.00)", output);
 				Assert.DoesNotContain("Sound: gold", output);
 				// With the results shown, losing focus no longer pauses.
-				Assert.DoesNotContain("Game paused.", After(output, "click Cheat0"));
+				Assert.DoesNotContain("Game paused.", Player.After(output, "click Cheat0"));
 				Assert.DoesNotContain("InGameMenu", shows[3]);
 				Assert.Contains("/Window/Message: Restart this level?", shows[3]);
 				Assert.DoesNotContain("Window", shows[4]);
 				Assert.Contains("CanvasIGM/EndMenu/LooseTitle", shows[4]);
 				Assert.StartsWith("Scene: stage_Intro1\n  [Canvas/Tutorial]", shows[5]);
 				Assert.DoesNotContain("EndMenu", shows[5]);
-				Assert.Contains("Level stage_Intro1 loaded.", After(output, "click Button1"));
+				Assert.Contains("Level stage_Intro1 loaded.", Player.After(output, "click Button1"));
 			}
 		}
 	}

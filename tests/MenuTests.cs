@@ -47,12 +47,6 @@ namespace Tests
 			return output.Split("> show\n").Skip(1).Select(s => s.Split('\n')[0]).ToArray();
 		}
 
-		// The part of the output from the given command line on.
-		static string After(string output, string command)
-		{
-			return output.Substring(output.IndexOf("> " + command + "\n", StringComparison.Ordinal));
-		}
-
 		[Fact]
 		public void SplashShowsBothImagesByTimerAndByTapThenTheLanguageIsStored()
 		{
@@ -112,16 +106,16 @@ namespace Tests
 					"click Window/Button2", "type NameField Bob", "click OK"));
 				Assert.Contains("Canvas/Menu/MainPanel/ProfileText: Welcome, Ana", again);
 				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Ana", again);
-				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: Profile exists", After(again, "click OK"));
+				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: Profile exists", Player.After(again, "click OK"));
 				Assert.True(File.Exists(ProfileFile(player, "Bob")));
 
 				string load = player.Play("MainMenu", Menu("show", "click Profiles", "click Profile1", "click Load", "show",
 					"click Delete", "show", "click Window/Button1", "show"));
 				Assert.Contains("ProfileText: Welcome, Bob", load);
-				Assert.Contains("ProfileText: Welcome, Ana", After(load, "click Load"));
-				Assert.Contains("Window/Title: Delete player", After(load, "click Delete"));
+				Assert.Contains("ProfileText: Welcome, Ana", Player.After(load, "click Load"));
+				Assert.Contains("Window/Title: Delete player", Player.After(load, "click Delete"));
 				Assert.False(File.Exists(ProfileFile(player, "Ana")));
-				string deleted = After(load, "click Window/Button1");
+				string deleted = Player.After(load, "click Window/Button1");
 				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Bob", deleted);
 				Assert.Contains("[Canvas/Menu/ProfilesPanel/Profile2] (off)", deleted);
 			}
@@ -156,7 +150,7 @@ namespace Tests
 				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider: <1.00>", first);
 				Assert.Contains("Canvas/Menu/OptionsPanel/HighQuality: [x]", first);
 				Assert.Contains("Canvas/Menu/OptionsPanel/Language: {English, Romanian} #0", first);
-				Assert.Contains("Window/Title: Quality", After(first, "toggle HighQuality"));
+				Assert.Contains("Window/Title: Quality", Player.After(first, "toggle HighQuality"));
 				Dictionary<string, string> prefs = Prefs(player);
 				Assert.Equal("0.25", prefs["SFXVolume"]);
 				Assert.Equal("0.5", prefs["MusicVolume"]);
@@ -189,16 +183,7 @@ namespace Tests
 				Assert.Contains("Level Intro loaded.", play);
 
 				// A saved game, as the town leaves it: past the intro levels, with level data.
-				string home = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", player.Home);
-				sellario_QuickSerialization store = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
-				store.ResetData();
-				store.filePath = "/" + sellario_Utils.EncodeTo64("Ana") + ".sellario";
-				store.LoadFromFile();
-				store.AddData<int>("SMCurrentLevelIndex", 0);
-				store.AddData<bool>(sellario_PrefsDefines.hasNewGameMenuSave, true);
-				store.SaveToFile();
-				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+				player.SaveGame("Ana", 200, 2, 1);
 
 				string resume = player.Play("MainMenu", Menu("click Play", "show", "click Window/Button3", "wait 0.2"));
 				Assert.Contains("Window/Message: Start a new game or resume the saved one?", resume);
@@ -215,7 +200,7 @@ namespace Tests
 			{
 				string output = player.Play("MainMenu", Menu("click Quit", "show", "click Window/Button3", "show", "click Quit", "click Window/Button1", "show"));
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Message: Do you want to quit the game?", output);
-				Assert.DoesNotContain("Window/Title", After(output, "click Window/Button3"));
+				Assert.DoesNotContain("Window/Title", Player.After(output, "click Window/Button3"));
 				Assert.EndsWith("> click Window/Button1", output.TrimEnd());
 				Assert.Equal("1", Prefs(player)["FullScreen"]);
 			}
@@ -227,11 +212,11 @@ namespace Tests
 			using (var player = new Player())
 			{
 				string gain = player.Play("Examples", "click GetAchievement1", "click GetAchievement2", "show", "wait 11", "show");
-				string shown = After(gain, "show");
+				string shown = Player.After(gain, "show");
 				Assert.Contains("Canvas/Notification(Clone)/Description: First Steps", shown);
 				Assert.Contains("List/Button(Clone)/Description: You won level 2.", shown);
 				Assert.Contains("List/Button(Clone)/Remaining: Houses 0.5/1", shown);
-				Assert.DoesNotContain("Notification", After(gain, "wait 11"));
+				Assert.DoesNotContain("Notification", Player.After(gain, "wait 11"));
 				Assert.DoesNotContain("ACH1", Prefs(player)["Achievements"]);
 
 				string menu = player.Play("MainMenu", Menu("click Achievements", "show"));
@@ -250,12 +235,12 @@ namespace Tests
 			using (var player = new Player())
 			{
 				string output = player.Play("Examples", "click Test1", "show", "click Window/Button2", "show", "click Test2", "show");
-				string test1 = After(output, "click Test1");
+				string test1 = Player.After(output, "click Test1");
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: MSB Title!", test1);
 				Assert.Contains("[Canvas/sellario_MessageBox/Window/Button2]", test1);
 				Assert.DoesNotContain("Window/Button1]", test1.Split("> click")[1]);
-				Assert.Contains("Canvas/TextMB/TextDisplay: Button 3", After(output, "click Window/Button2"));
-				string test2 = After(output, "click Test2");
+				Assert.Contains("Canvas/TextMB/TextDisplay: Button 3", Player.After(output, "click Window/Button2"));
+				string test2 = Player.After(output, "click Test2");
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: \n", test2);
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Button1/Text: Gotcha!", test2);
 			}
@@ -275,10 +260,10 @@ namespace Tests
 				Assert.Contains("Float from prefs: 3.14159 Type: System.Single", output);
 				Assert.Contains("Remove String from prefs: False", output);
 				Assert.Contains("> click GetStringData\nString from prefs:  Type: \n", output);
-				Assert.Contains("> click GetStringData\nString from prefs: 6;8;9 Type: System.String", After(output, "click LoadFromPrefs"));
-				Assert.Contains("Vector2 from prefs: 666, 123 Type: UnityEngine.Vector2", After(output, "click LoadFromXML"));
-				Assert.Contains("Double array from prefs: 3.141590118408203, 1.414199948310852 Type: System.Double[]", After(output, "click LoadFromFile"));
-				Assert.Contains("Vector2 from prefs: 666, 123", After(output, "click LoadFromFile"));
+				Assert.Contains("> click GetStringData\nString from prefs: 6;8;9 Type: System.String", Player.After(output, "click LoadFromPrefs"));
+				Assert.Contains("Vector2 from prefs: 666, 123 Type: UnityEngine.Vector2", Player.After(output, "click LoadFromXML"));
+				Assert.Contains("Double array from prefs: 3.141590118408203, 1.414199948310852 Type: System.Double[]", Player.After(output, "click LoadFromFile"));
+				Assert.Contains("Vector2 from prefs: 666, 123", Player.After(output, "click LoadFromFile"));
 				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.dat")));
 				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.xml")));
 				Assert.Contains("QuickSerialization", string.Join(" ", Prefs(player).Keys));

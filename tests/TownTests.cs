@@ -20,91 +20,17 @@ namespace Tests
 		static readonly string[] Resume = { "tap", "wait 1.1", "click Play", "click Button3", "wait 0.2" };
 
 		static bool registered;
-		string scratch;
+		Player town;
 
 		public void Dispose()
 		{
-			if (scratch == null)
-				return;
-			// The engine is left empty for the tests that run after these in this process.
-			foreach (GameObject go in Engine.AllObjects(true))
-				if (go.transform.parent == null)
-					UnityEngine.Object.Destroy(go);
-			Engine.Frame();
-			Directory.Delete(scratch, true);
-		}
-
-		static sellario_QuickSerialization Store(string home)
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-			PlayerPrefs.Reload();
-			sellario_QuickSerialization store = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
-			store.ResetData();
-			store.filePath = "/" + sellario_Utils.EncodeTo64(Profile) + ".sellario";
-			return store;
-		}
-
-		// The scene manager as a resumed profile holds it: level 1 of page 1 played, nothing won yet.
-		static sellario_SceneManager Fresh()
-		{
-			sellario_SceneManager sm = sellario_SceneManager.GetInstance();
-			sm.ResetData();
-			sm.isNewGame = false;
-			sm.currentLevelIndex = 0;
-			sm.levelData = new sellario_SceneManagerLevelData[10, 10];
-			for (int i = 0; i < 10; i++)
-				for (int j = 0; j < 10; j++)
-					sm.levelData[i, j] = new sellario_SceneManagerLevelData { levelToLoad = "Game" };
-			return sm;
-		}
-
-		// Writes the player's saved game (profile "Ana", selected) as the game itself saves it.
-		static void SaveGame(Player player, int gold, int population, int buildings, Action<sellario_SceneManager> more = null)
-		{
-			Store(player.Home);
-			sellario_SceneManager sm = Fresh();
-			sm.gameMoney = gold;
-			sm.gamePopulation = population;
-			sm.lastBuindingBuildIndex = buildings;
-			if (more != null)
-				more(sm);
-			sm.SaveData();
-			PlayerPrefs.SetString(Defines.GetPrefabDefaultKey() + sellario_PrefsDefines.selectedProfilePref, sellario_Utils.EncodeTo64(Profile));
-			PlayerPrefs.Save();
-		}
-
-		// The first levels (in the selector's order) won with gold medals.
-		static void Won(sellario_SceneManager sm, int levels)
-		{
-			for (int k = 0; k < levels; k++)
-			{
-				sm.levelData[k % 10, k / 10].bestStars = Medal.gold__medal;
-				sm.levelData[k % 10, k / 10].bestScore = 100 + k;
-			}
-		}
-
-		static void Seen(sellario_SceneManager sm, params string[] keys)
-		{
-			foreach (string key in keys)
-				sm.executedStuff[key] = 1;
-		}
-
-		static sellario_QuickSerialization Saved(Player player)
-		{
-			sellario_QuickSerialization store = Store(player.Home);
-			store.LoadFromFile();
-			return store;
+			if (town != null)
+				town.Dispose();
 		}
 
 		static string[] Town(params string[] commands)
 		{
 			return Resume.Concat(commands).ToArray();
-		}
-
-		// What each show printed, in order.
-		static string[] Shows(string output)
-		{
-			return output.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0] + "\n").ToArray();
 		}
 
 		static int Count(string text, string pattern)
@@ -117,8 +43,8 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 218, 2, 0);
-				string[] shows = Shows(player.Play("MainMenu", Town("show", "tap", "show", "send BuildingManager showDescription 1", "show",
+				player.SaveGame(Profile, 218, 2, 0);
+				string[] shows = Player.Shows(player.Play("MainMenu", Town("show", "tap", "show", "send BuildingManager showDescription 1", "show",
 					"send BuildingManager HideDescription", "click BuildSlot0", "wait 3.5", "show", "wait 4", "send BuildingManager showDescription 0", "show")));
 
 				Assert.Contains("DialogRight/Box/Text: You have the gold. Build the General Store to begin.", shows[0]);
@@ -135,12 +61,12 @@ namespace Tests
 				Assert.Contains("[Canvas/BottomElements/BuildSlot0] (off)\n  Canvas/BottomElements/BuildSlot0/Title: Shop Cart", shows[4]);
 				Assert.Contains("InfoPanel/NoGold: Not enough gold\n  Canvas/InfoPanel/NoPopulation: Not enough people", shows[4]);
 
-				sellario_QuickSerialization store = Saved(player);
+				sellario_QuickSerialization store = player.Store(Profile);
 				Assert.Equal(118, store.GetData<int>("SMGameMoney"));
 				Assert.Equal(1, store.GetData<int>("SMGameBuilding"));
 				Assert.Equal(new[] { "Dialog01-001", "Dialog5" }, store.GetDictionary<string, int>("SMExecuteStuffDict").Keys.OrderBy(k => k));
 
-				string restarted = Shows(player.Play("MainMenu", Town("show")))[0];
+				string restarted = Player.Shows(player.Play("MainMenu", Town("show")))[0];
 				Assert.Contains("Buildings/Building1/Built: General Store", restarted);
 				Assert.Contains("GoldText: 118", restarted);
 				Assert.DoesNotContain("Dialog", restarted);
@@ -152,16 +78,16 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500, 8, 1, sm =>
+				player.SaveGame(Profile, 500, 8, 1, sm =>
 				{
-					Won(sm, 1);
+					Player.Won(sm, 1);
 					sm.levelData[1, 0].bestStars = Medal.bronze_medal;
 					sm.levelData[1, 0].bestScore = 45;
 					sm.currentLevelIndex = 1;
 				});
 				string output = player.Play("MainMenu", Town("click PlaySolitaireButton", "show", "click NextButton", "show", "click PrevButton", "show",
 					"click LevelButton2", "show", "wait 0.2", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				const string Levels = "Canvas/LevelSelectorMenu/Levels/";
 
 				Assert.Contains(Levels + "LevelButton0/Text: Level 1\n  " + Levels + "LevelButton0/FullStar1: *\n  " + Levels + "LevelButton0/FullStar2: *\n  "
@@ -189,13 +115,13 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 127, 5, 1, sm => { Won(sm, 1); Seen(sm, Defines.PlayedFirstMatch3Key, "Cinematic4"); });
+				player.SaveGame(Profile, 127, 5, 1, sm => { Player.Won(sm, 1); Player.Won(sm, 0, Defines.PlayedFirstMatch3Key, "Cinematic4"); });
 				var commands = new List<string> { "click ShopButton", "show" };
 				commands.AddRange(Enumerable.Repeat("click Item_dynamite/Buy", 9));
 				commands.AddRange(new[] { "show", "click Item_dynamite/Buy", "show", "click Button2", "click Item_jocker/Buy",
 					"click ShopPanel/CloseButton", "click ShopButton", "show" });
 				string output = player.Play("MainMenu", Town(commands.ToArray()));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				const string Shop = "Canvas/ShopPanel/";
 
 				Assert.Contains(Shop + "GoldLabel: 127", shows[0]);
@@ -215,7 +141,7 @@ namespace Tests
 				Assert.Contains(Shop + "Item_jocker/Count: Owned: 1", shows[3]);
 				Assert.Contains("Window/Title: Not enough gold\n  Canvas/sellario_MessageBox/Window/Message: Play a match-3 game to earn more gold?", shows[3]);
 
-				sellario_QuickSerialization store = Saved(player);
+				sellario_QuickSerialization store = player.Store(Profile);
 				Assert.Equal(7, store.GetData<int>("SMGameMoney"));
 				Assert.Equal(9, store.GetData<int>("SMShopDynamite"));
 				Assert.Equal(1, store.GetDictionary<int, int>("SMWCJokerBonus")[0]);
@@ -227,9 +153,9 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				Action<sellario_SceneManager> due = sm => { Won(sm, 5); sm.currentLevelIndex = 4; sm.nextAdditionalLevelIndex = 4; Seen(sm, "Dialog01-030"); };
-				SaveGame(player, 300, 17, 1, due);
-				string[] skip = Shows(player.Play("MainMenu", Town("show", "click PlayMatch3Button", "show", "click Button3", "show")));
+				Action<sellario_SceneManager> due = sm => { Player.Won(sm, 5); sm.currentLevelIndex = 4; sm.nextAdditionalLevelIndex = 4; Player.Won(sm, 0, "Dialog01-030"); };
+				player.SaveGame(Profile, 300, 17, 1, due);
+				string[] skip = Player.Shows(player.Play("MainMenu", Town("show", "click PlayMatch3Button", "show", "click Button3", "show")));
 				// Level 5 played, the offer is due (the town shows the level's button beside it).
 				Assert.Contains("[Canvas/BottomElements/PlayMatch3Button]", skip[0]);
 				Assert.Contains("Window/Title: Match 3", skip[1]);
@@ -237,14 +163,14 @@ namespace Tests
 				Assert.Contains("Window/Button3/Text: Skip", skip[1]);
 				Assert.Contains("[Canvas/BottomElements/PlaySolitaireButton]", skip[2]);
 				Assert.DoesNotContain("PlayMatch3Button", skip[2]);
-				Assert.Equal(9, Saved(player).GetData<int>("SMNextAdditionalLevel"));
+				Assert.Equal(9, player.Store(Profile).GetData<int>("SMNextAdditionalLevel"));
 
-				SaveGame(player, 300, 17, 1, due);
-				string[] play = Shows(player.Play("MainMenu", Town("click PlayMatch3Button", "click Button1", "wait 0.2", "show",
+				player.SaveGame(Profile, 300, 17, 1, due);
+				string[] play = Player.Shows(player.Play("MainMenu", Town("click PlayMatch3Button", "click Button1", "wait 0.2", "show",
 					"send sellario_SceneManager AddMatch3Gold 250", "click BackToTown", "wait 0.2", "show")));
 				Assert.StartsWith("Scene: GameM3", play[0]);
 				Assert.Contains("GoldText: 550", play[1]);
-				sellario_QuickSerialization store = Saved(player);
+				sellario_QuickSerialization store = player.Store(Profile);
 				Assert.Equal(550, store.GetData<int>("SMGameMoney"));
 				Assert.True(store.GetDictionary<string, int>("SMExecuteStuffDict").ContainsKey(Defines.PlayedFirstMatch3Key));
 			}
@@ -255,9 +181,9 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 300, 17, 1, sm => { Won(sm, 5); sm.currentLevelIndex = 4; sm.nextAdditionalLevelIndex = 9; });
+				player.SaveGame(Profile, 300, 17, 1, sm => { Player.Won(sm, 5); sm.currentLevelIndex = 4; sm.nextAdditionalLevelIndex = 9; });
 				string output = player.Play("MainMenu", Town("show", "click PlaySolitaireButton", "tap", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("DialogRight/Box/Text: People are coming back to town.", shows[0]);
 				Assert.DoesNotContain("BottomElements", shows[0]);
 				Assert.Contains("click refused: PlaySolitaireButton is inactive", output);
@@ -265,9 +191,9 @@ namespace Tests
 				Assert.DoesNotContain("Dialog", shows[1]);
 				Assert.DoesNotContain("coming back", player.Play("MainMenu", Town("show")));
 
-				SaveGame(player, 300, 40, 5, sm => { Won(sm, 32); sm.currentLevelIndex = 1; sm.currentPageIndex = 3; sm.nextAdditionalLevelIndex = 99; });
+				player.SaveGame(Profile, 300, 40, 5, sm => { Player.Won(sm, 32); sm.currentLevelIndex = 1; sm.currentPageIndex = 3; sm.nextAdditionalLevelIndex = 99; });
 				output = player.Play("MainMenu", Town("show", "wait 2.5", "show", "wait 3", "show", "tap", "show"));
-				shows = Shows(output);
+				shows = Player.Shows(output);
 				Assert.Contains("Sound: MineExplosion (volume 1.00)", output);
 				Assert.DoesNotContain("TopElements", shows[0]);
 				Assert.DoesNotContain("CinematicMineSmoke", shows[0]);
@@ -283,9 +209,9 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 300, 75, 7);
+				player.SaveGame(Profile, 300, 75, 7);
 				string output = player.Play("MainMenu", Town("show", "send Pig switchToIdle 2", "wait 5", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				// Population 75 builds houses 0, 6, 7 and 1; seven buildings bring townsfolk 0-3, 5, 9 and 10.
 				foreach (int house in new[] { 0, 1, 6, 7 })
 				{
@@ -309,15 +235,15 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 1000, 13, 11);
-				string[] shows = Shows(player.Play("MainMenu", Town("show", "click BuildSlot0", "wait 3.5", "show")));
+				player.SaveGame(Profile, 1000, 13, 11);
+				string[] shows = Player.Shows(player.Play("MainMenu", Town("show", "click BuildSlot0", "wait 3.5", "show")));
 				Assert.Contains("BuildSlot0/Title: Sheriff's Office", shows[0]);
 				Assert.DoesNotContain("BuildSlot1", shows[0]);
 				Assert.Contains("Buildings/Building11/Built: Hotel", shows[0]);
 				Assert.Contains("Buildings/Building12/Built: Sheriff's Office", shows[1]);
 				Assert.Contains("Notification(Clone)/Description: Master Builder", shows[1]);
 				Assert.DoesNotContain("BuildSlot", shows[1]);
-				Assert.Equal(350, Saved(player).GetData<int>("SMGameMoney"));
+				Assert.Equal(350, player.Store(Profile).GetData<int>("SMGameMoney"));
 			}
 		}
 
@@ -329,8 +255,8 @@ namespace Tests
 				// The Shop Cart costs 150 gold and wants 3 people.
 				foreach (var (gold, people, open) in new[] { (1000, 2, false), (149, 9, false), (150, 3, true) })
 				{
-					SaveGame(player, gold, people, 1);
-					string screen = Shows(player.Play("MainMenu", Town("show")))[0];
+					player.SaveGame(Profile, gold, people, 1);
+					string screen = Player.Shows(player.Play("MainMenu", Town("show")))[0];
 					Assert.Contains("[Canvas/BottomElements/BuildSlot0]" + (open ? "\n" : " (off)\n") + "  Canvas/BottomElements/BuildSlot0/Title: Shop Cart", screen);
 				}
 			}
@@ -341,33 +267,32 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				SaveGame(player, 500, 5, 1, sm =>
+				player.SaveGame(Profile, 500, 5, 1, sm =>
 				{
-					Seen(sm, Defines.PlayedFirstMatch3Key);
+					Player.Won(sm, 0, Defines.PlayedFirstMatch3Key);
 					for (int id = 0; id < 9; id++)
 						sm.bonusCardsDict[id] = 1;
 				});
 				string output = player.Play("MainMenu", Town("click ShopButton", "click Item_wild_card/Buy", "show", "click Item_jocker/Buy", "show"));
-				string[] shows = Shows(output);
+				string[] shows = Player.Shows(output);
 				Assert.Contains("Item_jocker/Count: Owned: 9", shows[0]);
 				Assert.Contains("Item_wild_card/Count: Owned: 1", shows[0]);
 				Assert.Contains("ShopPanel/GoldLabel: 450", shows[0]);
 				Assert.Contains("Window/Title: Too many cards", shows[1]);
 				Assert.Contains("ShopPanel/GoldLabel: 450", shows[1]);
-				Assert.Equal(10, Saved(player).GetDictionary<int, int>("SMWCJokerBonus").Count);
+				Assert.Equal(10, player.Store(Profile).GetDictionary<int, int>("SMWCJokerBonus").Count);
 			}
 		}
 
 		// The town built in this process, from the given scene manager state, run for its first frame.
 		void OpenTown(Action<sellario_SceneManager> state)
 		{
-			scratch = Path.Combine(Path.GetTempPath(), "scwg-town-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(scratch);
-			Store(scratch);
+			town = new Player();
+			town.Store(Profile);
 			if (!registered)
 				Start.Scenes.Register();
 			registered = true;
-			state(Fresh());
+			state(Player.Fresh());
 			Engine.LoadNow("TownLevel");
 			Engine.Frame();
 		}
@@ -381,7 +306,7 @@ namespace Tests
 		[Fact]
 		public void TrainRunsOnceItsLevelIsWonAndRestartsAtTheTrigger()
 		{
-			OpenTown(sm => { sm.lastBuindingBuildIndex = 3; sm.levelData[0, 2].bestStars = Medal.bronze_medal; Seen(sm, "Dialog03-010"); });
+			OpenTown(sm => { sm.lastBuindingBuildIndex = 3; sm.levelData[0, 2].bestStars = Medal.bronze_medal; Player.Won(sm, 0, "Dialog03-010"); });
 			Transform train = GameObject.Find("Train").transform;
 			Assert.InRange(train.position.z, 0f, 1f);
 			Run(5f);
