@@ -35,12 +35,11 @@ namespace Tests
 		// The level ends by itself at a random frame (1 in 100 a frame), then its stars and total take up to 8 s.
 		const string LevelEnds = "wait 25";
 
-		// The achievements unlocked, from the encrypted prefs.
+		// The achievements won, as the main menu's list shows them: the rows that tell what was done.
 		static string[] Unlocked(Player player)
 		{
-			player.Store("Ann");
-			string saved = sellario_EncryptionWrapper.DecryptRijndael(PlayerPrefs.GetString(Defines.GetPrefabDefaultKey() + "Achievements"), "CHANGE_ME_ACHIEVEMENT_SALT");
-			return saved.Split("-=!=-").Where(a => a.EndsWith("-=~=-1")).Select(a => a.Split("-=~=-")[0]).ToArray();
+			string list = player.Play("MainMenu", "tap", "wait 1.1", "click Achievements", "show");
+			return Regex.Matches(list, "List/Button\\(Clone\\)/Description: ((You|Every) .*)\n").Select(m => m.Groups[1].Value).ToArray();
 		}
 
 		// The score a level's end menu shows.
@@ -141,13 +140,14 @@ namespace Tests
 				player.SaveGame("Ann", 500, 2, 1);
 				string output = player.Play("MainMenu", Then(Level1, "show", "focus false", "show", LevelEnds, "show",
 					"click EndMenu/Retry", "show", "click Button3", "click EndMenu/Next", "wait 0.3", LevelEnds, "show",
-					"click EndMenu/Continue", "wait 0.3", "tap", "click PlaySolitaireButton", "show"));
+					"click EndMenu/Continue", "wait 0.3", "tap", "click PlaySolitaireButton", "show", "click LevelButton0"));
 				string[] shows = Player.Shows(output);
 				Assert.StartsWith("Scene: Game\n  [CanvasIGM/PauseButton]", shows[0]);
 				Assert.Contains("> focus false\nGame paused.\nSound paused: level_music_", output);
 				Assert.Contains("CanvasIGM/InGameMenu/Title: Pause", shows[1]);
 				// Silver: 10 cards, 5 of them gold, gold 1000; the score is the best one (a first win).
 				int first = Score(shows[2]);
+				Assert.Contains("CanvasIGM/EndMenu/Score: Score: " + first + (first > 0 ? " New high score!" : string.Empty) + "\n", shows[2]);
 				foreach (string line in new[] { "AllStars/FullStar2: *", "OldScore: Best score: " + first, "GoldScore: 1", "TakenCards: 5",
 					"Multiplier_ETC: x 1.2", "Gold: 500", "TakenGoldCards: 5", "Gold2: 500", "Gold4: 1000" })
 					Assert.Contains("CanvasIGM/EndMenu/" + line + "\n", shows[2]);
@@ -156,10 +156,12 @@ namespace Tests
 				// Next: level 2, the first step's achievement.
 				int second = Score(shows[4]);
 				Assert.Contains("OldScore: Best score: " + second + "\n", shows[4]);
-				Assert.Equal(new[] { "ACH1" }, Unlocked(player));
+				Assert.Equal(new[] { "You won level 2." }, Unlocked(player));
 				// Back in the town: two silver medals (population 2 + 2 + 2), the gold, the best scores and stars.
 				Assert.Contains("Canvas/TopElements/GoldText: 2,500\n", shows[5]);
 				Assert.Contains("Canvas/TopElements/PopulationText: 6\n", shows[5]);
+				// A level button plays its own click, not the sound manager's last sound.
+				Assert.Contains("Sound: LevelClick", output.Substring(output.LastIndexOf("> click LevelButton0")));
 				// (A score of 0 is no better than none: the medal is then not kept.)
 				foreach (int level in new[] { 0, 1 })
 				{
@@ -176,7 +178,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PopulationGrowsByMedalStepsOverTheBestAndALowerScoreKeepsTheBest()
+		public void PopulationGrowsByMedalStepsOverTheBestAndOnlyANewBestSaysSo()
 		{
 			using (var player = new Player())
 			{
@@ -187,37 +189,43 @@ namespace Tests
 					sm.levelData[6, 0].bestScore = 20;
 				});
 				string output = player.Play("MainMenu", Then(Level1.Take(6).ToArray(), "click LevelButton6", "wait 0.14", LevelEnds, "show",
-					"click Cheat3", "wait 8.1", "show", "click Cheat1", "show", "click EndMenu/Continue", "wait 0.3", "tap", "show"));
+					"click Cheat3", "wait 8.1", "show", "click EndMenu/Continue", "wait 0.3", "tap", "show"));
 				string[] shows = Player.Shows(output);
 				int score = Score(shows[0]);
-				int best = Math.Max(score, 20);
-				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: " + best + "\n", shows[0]);
-				// Gold with a lower score: the best score stays.
+				Assert.Contains("CanvasIGM/EndMenu/Score: Score: " + score + (score > 20 ? " New high score!" : string.Empty) + "\n", shows[0]);
+				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: " + Math.Max(score, 20) + "\n", shows[0]);
+				// Gold with a lower score: no new best.
 				Assert.Contains("CanvasIGM/EndMenu/AllStars/FullStar3: *", shows[1]);
-				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: " + best + "\n", shows[1]);
+				Assert.Contains("CanvasIGM/EndMenu/Score: Score: 3\n", shows[1]);
 				Assert.Contains("CanvasIGM/EndMenu/Gold4: 9999\n", shows[1]);
-				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: " + best + "\n", shows[2]);
-				// Bronze best, then silver (+1, kept as the best medal only with a better score), gold (+1 over silver, else +2),
-				// bronze (+0); gold 500 + 1000 + 9999 + 9.
-				Assert.Contains("Canvas/TopElements/PopulationText: " + (score > 20 ? 4 : 5) + "\n", shows[3]);
-				Assert.Contains("Canvas/TopElements/GoldText: 11,508\n", shows[3]);
+				// Bronze best, then silver (+1, kept as the best medal only with a better score), then gold (+1 over silver,
+				// else +2); gold 500 + 1000 + 9999.
+				Assert.Contains("Canvas/TopElements/PopulationText: " + (score > 20 ? 4 : 5) + "\n", shows[2]);
+				Assert.Contains("Canvas/TopElements/GoldText: 11,499\n", shows[2]);
 				// Level 7 is the first house's; the gold medal gives the three medal achievements.
-				Assert.Equal(new[] { "ACH2", "ACH4", "ACH5", "ACH6" }, Unlocked(player).OrderBy(a => a));
+				Assert.Equal(new[] { "You won level 7 and the first house stands.", "You won a gold medal." }, Unlocked(player));
 			}
 		}
 
 		[Fact]
-		public void LastLevelWonGivesTheTownAndAllGoldAchievementsAndALowerMedalKeepsTheBest()
+		public void TheResultThatMakesEveryLevelGoldGivesItsAchievementAtOnceAndALevelEndsOnce()
 		{
 			using (var player = new Player())
 			{
-				player.SaveGame("Ann", 500, 2, 1, sm => { Player.Won(sm, 100, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog10-400"); sm.lastBuindingBuildIndex = 11; });
-				string output = player.Play("MainMenu", Then(Level1.Take(6).Concat(Enumerable.Repeat("click NextButton", 9)).ToArray(),
-					"click LevelButton99", "wait 0.14", LevelEnds, "show"));
+				// Every level gold but the first two: the first gold medal, then the last level to turn gold.
+				player.SaveGame("Ann", 500, 2, 11, sm =>
+				{
+					Player.Won(sm, 100, Defines.PlayedFirstMatch3Key, "Cinematic4", "Dialog10-400");
+					sm.levelData[0, 0] = new sellario_SceneManagerLevelData { levelToLoad = "Game" };
+					sm.levelData[1, 0] = new sellario_SceneManagerLevelData { levelToLoad = "Game" };
+				});
+				string output = player.Play("MainMenu", Then(Level1, "click Cheat3", "click EndMenu/Next", "wait 0.14", "click Cheat3", "show", LevelEnds, "show"));
 				string[] shows = Player.Shows(output);
-				Assert.Contains("CanvasIGM/EndMenu/AllStars/FullStar2: *", shows[0]);
-				Assert.Contains("CanvasIGM/EndMenu/OldScore: Best score: 199\n", shows[0]);
-				Assert.Equal(new[] { "ACH14", "ACH3" }, Unlocked(player).OrderBy(a => a));
+				Assert.Contains("CanvasIGM/Notification(Clone)/Description: All That Glitters", shows[0]);
+				Assert.Contains("CanvasIGM/EndMenu/AllStars/FullStar3: *", shows[1]);
+				// The cheat ended the level: the level's own test roll does not end it again.
+				Assert.Single(Regex.Matches(output.Substring(output.LastIndexOf("> click Cheat3")), "Game finished."));
+				Assert.Equal(new[] { "You won level 2.", "You won a gold medal.", "Every level has a gold medal." }, Unlocked(player));
 			}
 		}
 

@@ -1,10 +1,8 @@
 // The menu scenes driven as a player would: splash, language, main menu (profiles, options, play, quit,
 // achievements, credits) and the examples scene.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using IxneLor;
 using UnityEngine;
 using Xunit;
@@ -13,8 +11,6 @@ namespace Tests
 {
 	public class MenuTests
 	{
-		const string Prefix = "Northwind Games.SCWG.";
-
 		// The menu after the tap on its splash (the fade to black takes a second).
 		static readonly string[] OpenMenu = { "tap", "wait 1.1" };
 
@@ -23,17 +19,11 @@ namespace Tests
 			return OpenMenu.Concat(commands).ToArray();
 		}
 
-		// The stored prefs, by key without the game's prefix (strings decoded).
-		static Dictionary<string, string> Prefs(Player player)
+		// The game's key prefix, once the player's stored prefs are read back as the game reads them.
+		static string Prefs(Player player)
 		{
-			var prefs = new Dictionary<string, string>();
-			foreach (string line in File.ReadAllLines(Path.Combine(player.Home, "unity3d", "Northwind Games", "SCWG", "prefs.txt")))
-			{
-				string[] parts = line.Split('\t');
-				string value = parts[0] == "S" ? Encoding.UTF8.GetString(Convert.FromBase64String(parts[2])) : parts[2];
-				prefs[Encoding.UTF8.GetString(Convert.FromBase64String(parts[1])).Replace(Prefix, string.Empty)] = value;
-			}
-			return prefs;
+			player.LoadPrefs();
+			return Defines.GetPrefabDefaultKey();
 		}
 
 		static string ProfileFile(Player player, string name)
@@ -59,7 +49,7 @@ namespace Tests
 
 				string tap = player.Play("SplashScreen", "tap", "show", "tap", "show", "wait 0.1", "show");
 				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: LanguageSelection", "Scene: MainMenu" }, Screens(tap));
-				Assert.Equal("1", Prefs(player)["GameLanguage"]);
+				Assert.Equal(1, PlayerPrefs.GetInt(Prefs(player) + "GameLanguage", 0));
 			}
 		}
 
@@ -69,11 +59,11 @@ namespace Tests
 			using (var player = new Player())
 			{
 				player.Play("LanguageSelection", "click Romanian", "wait 0.1");
-				Assert.Equal("2", Prefs(player)["GameLanguage"]);
+				Assert.Equal(2, PlayerPrefs.GetInt(Prefs(player) + "GameLanguage", 0));
 				string later = player.Play("LanguageSelection", "wait 0.1", "tap", "wait 1.2", "show");
 				Assert.Contains("Level MainMenu loaded.", later);
 				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Profil nou", later);
-				Assert.Equal("2", Prefs(player)["GameLanguage"]);
+				Assert.Equal(2, PlayerPrefs.GetInt(Prefs(player) + "GameLanguage", 0));
 			}
 		}
 
@@ -151,11 +141,11 @@ namespace Tests
 				Assert.Contains("Canvas/Menu/OptionsPanel/HighQuality: [x]", first);
 				Assert.Contains("Canvas/Menu/OptionsPanel/Language: {English, Romanian} #0", first);
 				Assert.Contains("Window/Title: Quality", Player.After(first, "toggle HighQuality"));
-				Dictionary<string, string> prefs = Prefs(player);
-				Assert.Equal("0.25", prefs["SFXVolume"]);
-				Assert.Equal("0.5", prefs["MusicVolume"]);
-				Assert.Equal("0", prefs["HighQuality"]);
-				Assert.Equal("0", prefs["FullScreen"]);
+				string prefs = Prefs(player);
+				Assert.Equal(0.25f, PlayerPrefs.GetFloat(prefs + "SFXVolume", 1f));
+				Assert.Equal(0.5f, PlayerPrefs.GetFloat(prefs + "MusicVolume", 1f));
+				Assert.Equal(0, PlayerPrefs.GetInt(prefs + "HighQuality", 1));
+				Assert.Equal(0, PlayerPrefs.GetInt(prefs + "FullScreen", 1));
 
 				// SetResolution applies the stored full-screen flag; filling the panel shows no quality message.
 				string second = player.Play("MainMenu", Menu("click Options", "show"));
@@ -202,7 +192,7 @@ namespace Tests
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Message: Do you want to quit the game?", output);
 				Assert.DoesNotContain("Window/Title", Player.After(output, "click Window/Button3"));
 				Assert.EndsWith("> click Window/Button1", output.TrimEnd());
-				Assert.Equal("1", Prefs(player)["FullScreen"]);
+				Assert.Equal(1, PlayerPrefs.GetInt(Prefs(player) + "FullScreen", 0));
 			}
 		}
 
@@ -217,7 +207,7 @@ namespace Tests
 				Assert.Contains("List/Button(Clone)/Description: You won level 2.", shown);
 				Assert.Contains("List/Button(Clone)/Remaining: Houses 0.5/1", shown);
 				Assert.DoesNotContain("Notification", Player.After(gain, "wait 11"));
-				Assert.DoesNotContain("ACH1", Prefs(player)["Achievements"]);
+				Assert.DoesNotContain("ACH1", PlayerPrefs.GetString(Prefs(player) + "Achievements", "ACH1"));
 
 				string menu = player.Play("MainMenu", Menu("click Achievements", "show"));
 				Assert.Contains("Canvas/Menu/AchievementsPanel/List/Button(Clone)/Description: You won level 2.", menu);
@@ -266,7 +256,7 @@ namespace Tests
 				Assert.Contains("Vector2 from prefs: 666, 123", Player.After(output, "click LoadFromFile"));
 				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.dat")));
 				Assert.True(File.Exists(Path.Combine(player.SaveFolder, "sellario_QuickSerialization.xml")));
-				Assert.Contains("QuickSerialization", string.Join(" ", Prefs(player).Keys));
+				Assert.True(PlayerPrefs.HasKey(Prefs(player) + "QuickSerialization"));
 			}
 		}
 

@@ -48,11 +48,17 @@ namespace Tests
 			}
 		}
 
-		// The profile's save data in this process: the game's own store, on this player's files.
-		public sellario_QuickSerialization Store(string profile)
+		// The player's prefs in this process, read back as the game reads them at its start.
+		public void LoadPrefs()
 		{
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
 			PlayerPrefs.Reload();
+		}
+
+		// The profile's save data in this process: the game's own store, on this player's files.
+		public sellario_QuickSerialization Store(string profile)
+		{
+			LoadPrefs();
 			sellario_QuickSerialization store = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
 			store.ResetData();
 			store.filePath = "/" + sellario_Utils.EncodeTo64(profile) + ".sellario";

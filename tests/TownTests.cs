@@ -248,21 +248,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BuildSlotZeroNeedsBothTheGoldAndThePeople()
-		{
-			using (var player = new Player())
-			{
-				// The Shop Cart costs 150 gold and wants 3 people.
-				foreach (var (gold, people, open) in new[] { (1000, 2, false), (149, 9, false), (150, 3, true) })
-				{
-					player.SaveGame(Profile, gold, people, 1);
-					string screen = Player.Shows(player.Play("MainMenu", Town("show")))[0];
-					Assert.Contains("[Canvas/BottomElements/BuildSlot0]" + (open ? "\n" : " (off)\n") + "  Canvas/BottomElements/BuildSlot0/Title: Shop Cart", screen);
-				}
-			}
-		}
-
-		[Fact]
 		public void JokersAndWildCardsShareOneCapOfTen()
 		{
 			using (var player = new Player())

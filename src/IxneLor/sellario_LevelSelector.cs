@@ -249,9 +249,8 @@ namespace IxneLor
 		// Performs an action after clicking a level button.
 		private void ButtonAction(int buttonIndex)
 		{
-			// The first AudioSource found in the scene is played. It is not necessarily the one
-			// this component requires.
-			AudioSource source = FindObjectOfType<AudioSource> ();
+			// Play the click sound of this component's own AudioSource.
+			AudioSource source = GetComponent<AudioSource> ();
 			if (source == null)
 			{
 				Debug.LogWarning ("Can't find audio source so we can't play the sound!");

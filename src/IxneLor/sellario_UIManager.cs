@@ -677,6 +677,12 @@ namespace IxneLor
         //for debugging
         public void DisplayCheats(int stars)
         {
+            // A level ended by a cheat is not ended again by its test script.
+            LevelTestScript levelTest = FindObjectOfType<LevelTestScript>();
+            if (levelTest != null)
+            {
+                levelTest.isEnabled = false;
+            }
             if (stars == 0)
             {
                 DisplayGameOverMenu(0, 0, 1.5f, 30, 10, 0, sellario_SceneManagerLevelData.medal_enum.no_medal);
@@ -734,8 +740,6 @@ namespace IxneLor
                 looseTitle.SetActive(false);
                 allStars.SetActive(true);
                 SoundManager.PlaySound(victory_sound.clip, volume);
-
-                CheckForAchievements(stars);
             }
 					
             // A negative level index marks the intro levels; they add to the running game score
@@ -760,11 +764,11 @@ namespace IxneLor
                 if (sellario_SceneManager.UpdateLevelScore(score, stars))
                 {
                     sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.scoreNameIGM,
-                        score.ToString() + sellario_QuickLocalization.GetText("NEWHIGHSCORE"));
+                        sellario_QuickLocalization.GetText("FinishScore") + score.ToString() + sellario_QuickLocalization.GetText("NEWHIGHSCORE"));
                 }
                 else
                 {
-                    sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.scoreNameIGM, score.ToString());
+                    sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.scoreNameIGM, sellario_QuickLocalization.GetText("FinishScore") + score.ToString());
                 }
 
                 sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.goldScoreNameIGM, goldCardScore.ToString());
@@ -776,12 +780,15 @@ namespace IxneLor
                 {
                     sceneManager.gameScoreWasUpdated = true;
                 }
+                string oldScore = sellario_QuickLocalization.GetText("FinishScore") + score.ToString();
+                sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.scoreNameIGM, oldScore);
             }
 
-            // This overwrites the score text set just above, including the new-high-score suffix,
-            // so the last write wins.
-            string oldScore = sellario_QuickLocalization.GetText("FinishScore") + score.ToString();
-            sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.scoreNameIGM, oldScore);
+            // Checked once the result is stored, so the result that makes every level gold counts.
+            if (stars != sellario_SceneManagerLevelData.medal_enum.no_medal)
+            {
+                CheckForAchievements(stars);
+            }
 
             string oldOldScore = "0";
             if (sceneManager.currentLevelIndex >= 0)

@@ -25,6 +25,15 @@ namespace Start
 			return go;
 		}
 
+		// The smoke puff's particles: as a particle prefab in Unity, each copy removes itself when its life ends.
+		class PuffLife : MonoBehaviour
+		{
+			void Start()
+			{
+				Destroy(gameObject, 4f);
+			}
+		}
+
 		// A thing of the town's scenery: a Text stands for what the player sees of it (a key of the texts, or the words).
 		static GameObject Prop(string name, GameObject parent, bool active, string text)
 		{
@@ -59,8 +68,7 @@ namespace Start
 			// Clone sources (prefab assets in the editor): active themselves, under a hidden holder.
 			GameObject templates = Build.Obj("Templates", null, false);
 
-			// The level selector first: its Start loads the saved levels before the town reads them, and its
-			// AudioSource is the first one a level button finds.
+			// The level selector first: its Start loads the saved levels before the town reads them.
 			GameObject levelMenu = Build.Obj("LevelSelectorMenu", canvas, false);
 			GameObject levels = Build.Obj("Levels", levelMenu);
 			GameObject selectorGO = Build.Obj("sellario_LevelSelector", canvas);
@@ -270,6 +278,7 @@ namespace Start
 			}
 			TownAnim("Pig", null, true, "Pig_001_Idle", "Pig_001_Run").gameObject.AddComponent<AI_Pig_1>();
 			GameObject puff = Prop("SmokePuff", templates, true, "smoke");
+			puff.AddComponent<PuffLife>();
 			GameObject smoke = Build.Obj("MineSmoke");
 			smoke.transform.position = new Vector3(145f, 20f, 308f);
 			smoke.AddComponent<AI_GenerateSmoke>().particleObject = puff;
