@@ -299,5 +299,19 @@ namespace Tests
 				Assert.DoesNotContain("CreditsPanel", shows[3]);
 			}
 		}
+
+		[Fact]
+		public void ProfileWhoseNameEncodesWithASlashIsListedLoadedAndDeleted()
+		{
+			using (var player = new Player())
+			{
+				player.Play("MainMenu", Menu("type NameField Zoë", "click OK"));
+				string output = player.Play("MainMenu", Menu("click Profiles", "click Profile1", "click Load", "show",
+					"click Delete", "click Window/Button1"));
+				Assert.Contains("Canvas/Menu/ProfilesPanel/Profile1/Text: Zoë", output);
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/Load]\n", output);
+				Assert.False(File.Exists(ProfileFile(player, "Zoë")));
+			}
+		}
 	}
 }

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Xml;
 
@@ -12,7 +11,7 @@ namespace IxneLor
 {
 	// Typed key/value store for the save data (profiles, dialogs, examples): a binary file (the profile),
 	// one PlayerPrefs string, or an xml file.
-	// Values: bool, int, float, double, string, Vector2, Vector3, 1D arrays and dictionaries of those.
+	// Values: bool, int, float, double, string, Vector2, 1D arrays and dictionaries of those.
 	public class sellario_QuickSerialization : sellario_Singleton<sellario_QuickSerialization>
 	{
 		// The file, relative to the save folder and beginning with "/" (eg: "/TmFtZQ==.sellario").
@@ -22,9 +21,9 @@ namespace IxneLor
 		private const string defaultFilePath = "/sellario_QuickSerialization.dat";
 
 		// First bytes of every binary file SaveToFile writes, so the profiles are told from other files.
-		private static readonly byte[] signature = Encoding.ASCII.GetBytes("SELLARIOQS1");
+		private const string signature = "SELLARIOQS1";
 
-		private static readonly Type[] types = { typeof(bool), typeof(int), typeof(float), typeof(double), typeof(string), typeof(Vector2), typeof(Vector3) };
+		private static readonly Type[] types = { typeof(bool), typeof(int), typeof(float), typeof(double), typeof(string), typeof(Vector2) };
 
 		private Dictionary<string, object> data = new Dictionary<string, object>();
 
@@ -39,7 +38,7 @@ namespace IxneLor
 		}
 
 		// The value converted to T (an int read as string gives "666", a "3" read as int gives 3);
-		// default(T) when the key is missing or the value doesn't convert.
+		// default(T) when the key is missing.
 		public T GetData<T>(string key)
 		{
 			object value;
@@ -51,14 +50,7 @@ namespace IxneLor
 			{
 				return (T)value;
 			}
-			try
-			{
-				return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
-			}
-			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
-			{
-				return default(T);
-			}
+			return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
 		}
 
 		public Type GetDataType(string key)
@@ -129,9 +121,17 @@ namespace IxneLor
 			{
 				return new string[0];
 			}
-			return Directory.GetFiles(folder)
-				.Where(f => Path.GetFileName(f) != defaultFilePath.Substring(1) && File.ReadAllBytes(f).Take(signature.Length).SequenceEqual(signature))
-				.OrderBy(f => f, StringComparer.Ordinal).ToArray();
+			List<string> files = new List<string>();
+			foreach (string file in Directory.GetFiles(folder))
+			{
+				byte[] bytes = File.ReadAllBytes(file);
+				if (Path.GetFileName(file) != defaultFilePath.Substring(1) && Encoding.ASCII.GetString(bytes, 0, Math.Min(bytes.Length, signature.Length)) == signature)
+				{
+					files.Add(file);
+				}
+			}
+			files.Sort(StringComparer.Ordinal);
+			return files.ToArray();
 		}
 
 		public void SaveToPrefs()
@@ -246,7 +246,14 @@ namespace IxneLor
 
 		private static Type FromName(string name)
 		{
-			return types.First(t => t.Name == name);
+			foreach (Type type in types)
+			{
+				if (type.Name == name)
+				{
+					return type;
+				}
+			}
+			return null;
 		}
 
 		private static string ToText(object value)
@@ -255,11 +262,6 @@ namespace IxneLor
 			{
 				Vector2 v = (Vector2)value;
 				return ToText(v.x) + ";" + ToText(v.y);
-			}
-			if (value is Vector3)
-			{
-				Vector3 v = (Vector3)value;
-				return ToText(v.x) + ";" + ToText(v.y) + ";" + ToText(v.z);
 			}
 			if (value is float)
 			{
@@ -274,10 +276,10 @@ namespace IxneLor
 
 		private static object FromText(Type type, string text)
 		{
-			if (type == typeof(Vector2) || type == typeof(Vector3))
+			if (type == typeof(Vector2))
 			{
-				float[] f = text.Split(';').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-				return type == typeof(Vector2) ? (object)new Vector2(f[0], f[1]) : new Vector3(f[0], f[1], f[2]);
+				string[] parts = text.Split(';');
+				return new Vector2(float.Parse(parts[0], CultureInfo.InvariantCulture), float.Parse(parts[1], CultureInfo.InvariantCulture));
 			}
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 		}
@@ -288,13 +290,14 @@ namespace IxneLor
 		}
 
 		// Binary form: the signature, the number of entries, then each key and value. A value is 'S' (one
-		// element), 'A' (an array) or 'D' (a dictionary), then its element types' indexes and the elements.
+		// element), 'A' (an array) or 'D' (a dictionary), then its element types' indexes and the elements,
+		// each as its xml text.
 		private byte[] ToBytes()
 		{
 			MemoryStream stream = new MemoryStream();
 			using (BinaryWriter writer = new BinaryWriter(stream))
 			{
-				writer.Write(signature);
+				writer.Write(Encoding.ASCII.GetBytes(signature));
 				writer.Write(data.Count);
 				foreach (KeyValuePair<string, object> entry in data)
 				{
@@ -338,42 +341,23 @@ namespace IxneLor
 
 		private static void WriteElement(BinaryWriter writer, object value)
 		{
-			if (value is bool) writer.Write((bool)value);
-			else if (value is int) writer.Write((int)value);
-			else if (value is float) writer.Write((float)value);
-			else if (value is double) writer.Write((double)value);
-			else if (value is Vector2) { writer.Write(((Vector2)value).x); writer.Write(((Vector2)value).y); }
-			else if (value is Vector3) { writer.Write(((Vector3)value).x); writer.Write(((Vector3)value).y); writer.Write(((Vector3)value).z); }
-			else
+			writer.Write(value != null);
+			if (value != null)
 			{
-				writer.Write(value != null);
-				if (value != null)
-				{
-					writer.Write((string)value);
-				}
+				writer.Write(ToText(value));
 			}
 		}
 
 		private static object ReadElement(BinaryReader reader, Type type)
 		{
-			if (type == typeof(bool)) return reader.ReadBoolean();
-			if (type == typeof(int)) return reader.ReadInt32();
-			if (type == typeof(float)) return reader.ReadSingle();
-			if (type == typeof(double)) return reader.ReadDouble();
-			if (type == typeof(Vector2)) return new Vector2(reader.ReadSingle(), reader.ReadSingle());
-			if (type == typeof(Vector3)) return new Vector3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
-			return reader.ReadBoolean() ? reader.ReadString() : null;
+			return reader.ReadBoolean() ? FromText(type, reader.ReadString()) : null;
 		}
 
 		private void FromBytes(byte[] bytes)
 		{
 			using (BinaryReader reader = new BinaryReader(new MemoryStream(bytes)))
 			{
-				if (!reader.ReadBytes(signature.Length).SequenceEqual(signature))
-				{
-					Debug.LogError("Not a save data file.");
-					return;
-				}
+				reader.ReadBytes(signature.Length);
 				data.Clear();
 				int count = reader.ReadInt32();
 				for (int i = 0; i < count; i++)

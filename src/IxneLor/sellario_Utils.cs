@@ -8,16 +8,17 @@ namespace IxneLor
 	// General helpers: Base64 names and showing or hiding objects by name.
 	public static class sellario_Utils
 	{
-		// Base64 of the UTF-8 text. Profile names are stored (file names, prefs) in this form.
+		// Base64 of the UTF-8 text, with '-' and '_' for '+' and '/' so it can be a file name. Profile names
+		// are stored (file names, prefs) in this form.
 		public static string EncodeTo64(string toEncode)
 		{
-			return Convert.ToBase64String(Encoding.UTF8.GetBytes(toEncode));
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(toEncode)).Replace('+', '-').Replace('/', '_');
 		}
 
 		// Text back from EncodeTo64.
 		public static string DecodeFrom64(string encodedData)
 		{
-			return Encoding.UTF8.GetString(Convert.FromBase64String(encodedData));
+			return Encoding.UTF8.GetString(Convert.FromBase64String(encodedData.Replace('-', '+').Replace('_', '/')));
 		}
 
 		// Activate or deactivate the active object with the given name or path ("a/b"); an object that is
@@ -41,7 +42,18 @@ namespace IxneLor
 			{
 				foreach (Transform tmpTransform in root.GetComponentsInChildren<Transform>(true))
 				{
-					Transform found = tmpTransform.name != parts[0] ? null : (parts.Length == 1 ? tmpTransform : tmpTransform.Find(parts[1]));
+					Transform found = null;
+					if (tmpTransform.name == parts[0])
+					{
+						if (parts.Length == 1)
+						{
+							found = tmpTransform;
+						}
+						else
+						{
+							found = tmpTransform.Find(parts[1]);
+						}
+					}
 					if (found != null)
 					{
 						found.gameObject.SetActive(state);
