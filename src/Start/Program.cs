@@ -94,10 +94,36 @@ namespace Start
 				GameObject target = args.Length > 1 ? GameObject.Find(args[0]) : null;
 				if (target == null)
 					Console.WriteLine("send refused: no active object " + (args.Length > 0 ? args[0] : string.Empty) + " with a method");
-				else if (args.Length > 2)
-					target.SendMessage(args[1], string.Join(" ", args.Skip(2)));
 				else
-					target.SendMessage(args[1]);
+				{
+					// As Unity does for a SendMessage target, an exception is logged and the game goes on.
+					try
+					{
+						if (args.Length > 2)
+						{
+							// The text as the receiving method's parameter type.
+							object value = string.Join(" ", args.Skip(2));
+							foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+							{
+								var m = Engine.FindMessage(b.GetType(), args[1]);
+								if (m != null && m.GetParameters().Length == 1)
+								{
+									value = Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
+									break;
+								}
+							}
+							target.SendMessage(args[1], value);
+						}
+						else
+							target.SendMessage(args[1]);
+					}
+					catch (Exception e)
+					{
+						Exception thrown = e is System.Reflection.TargetInvocationException ? e.InnerException : e;
+						Debug.LogError(thrown.GetType().Name + ": " + thrown.Message + " (send " + rest + ")");
+						Console.Error.WriteLine(thrown);
+					}
+				}
 				break;
 			case "focus":
 				Engine.Broadcast("OnApplicationFocus", rest != "false");

@@ -5,17 +5,12 @@ namespace RTS_Cam
 {
 	public class RTS_Camera : MonoBehaviour
 	{
-		// Whether the player may move the camera.
-		public bool useCameraControl = true;
-
 		public void BlockCamera()
 		{
-			useCameraControl = false;
 		}
 
 		public void UnBlockCamera()
 		{
-			useCameraControl = true;
 		}
 	}
 }

@@ -8,13 +8,11 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 
-		internal AnimationState(AnimationClip clip, string name)
+		internal AnimationState(string name)
 		{
-			this.clip = clip;
 			this.name = name;
 		}
 
-		public AnimationClip clip { get; private set; }
 		public string name { get; private set; }
 	}
 
@@ -28,7 +26,7 @@ namespace UnityEngine
 			AnimationState existing = this[newName];
 			if (existing != null)
 				states.Remove(existing);
-			states.Add(new AnimationState(clip, newName));
+			states.Add(new AnimationState(newName));
 		}
 
 		public void AddClip(string name)

@@ -30,7 +30,6 @@ namespace UnityEngine
 		static uint[] crcTable;
 
 		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
-		readonly Dictionary<int, float> floats = new Dictionary<int, float>();
 
 		string playedState;
 		// Counts the changes that decide the state: the later of Play and setting "Open" wins.
@@ -66,41 +65,19 @@ namespace UnityEngine
 				openSetAt = ++changeCount;
 		}
 
-		public void SetBool(string name, bool value)
-		{
-			SetBool(StringToHash(name), value);
-		}
-
 		public bool GetBool(int id)
 		{
 			bool value;
 			return bools.TryGetValue(id, out value) && value;
 		}
 
-		public bool GetBool(string name)
-		{
-			return GetBool(StringToHash(name));
-		}
-
 		public void SetFloat(int id, float value)
 		{
-			floats[id] = value;
 		}
 
 		public void SetFloat(string name, float value)
 		{
 			SetFloat(StringToHash(name), value);
-		}
-
-		public float GetFloat(int id)
-		{
-			float value;
-			return floats.TryGetValue(id, out value) ? value : 0f;
-		}
-
-		public float GetFloat(string name)
-		{
-			return GetFloat(StringToHash(name));
 		}
 
 		public void Play(string stateName)

@@ -70,26 +70,15 @@ namespace UnityEngine
 		{
 			playing = true;
 		}
-
-		public void Stop()
-		{
-			playing = false;
-		}
 	}
 
 	public class Sprite : Object
 	{
-		Texture2D spriteTexture;
 		Rect spriteRect;
 		Vector2 normalizedPivot;
 
 		Sprite()
 		{
-		}
-
-		public Texture2D texture
-		{
-			get { return spriteTexture; }
 		}
 
 		public Rect rect
@@ -112,7 +101,6 @@ namespace UnityEngine
 				|| rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
 				throw new ArgumentException("Could not create sprite " + rect + " from a " + texture.width + "x" + texture.height + " texture.");
 			var sprite = new Sprite();
-			sprite.spriteTexture = texture;
 			sprite.spriteRect = rect;
 			sprite.normalizedPivot = pivot;
 			return sprite;
@@ -122,10 +110,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string content;
-
-		public TextAsset() : this(string.Empty)
-		{
-		}
 
 		public TextAsset(string text)
 		{

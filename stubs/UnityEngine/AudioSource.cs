@@ -20,11 +20,6 @@ namespace UnityEngine
 			set { sourceVolume = Mathf.Clamp01(value); }
 		}
 
-		public bool isPlaying
-		{
-			get { return playing; }
-		}
-
 		string ClipName
 		{
 			get { return clip != null ? clip.name : string.Empty; }

@@ -42,11 +42,6 @@ namespace UnityEngine
 			return sceneOrder[index];
 		}
 
-		internal static int SceneIndex(string name)
-		{
-			return sceneOrder.IndexOf(name);
-		}
-
 		public static IList<string> Scenes
 		{
 			get { return sceneOrder; }
@@ -283,16 +278,6 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
 		{
 			invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time, rate = rate });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == owner && i.method == method);
 		}
 
 		static void RunInvokes()

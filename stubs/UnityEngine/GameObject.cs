@@ -16,10 +16,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -27,12 +23,6 @@ namespace UnityEngine
 			ownTransform = new Transform();
 			Attach(ownTransform);
 			Engine.AddRoot(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
 		}
 
 		public Transform transform
@@ -86,9 +76,8 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (needed != null && GetComponent(needed) == null)
-						AddComponent(needed);
+				if (GetComponent(req.m_Type0) == null)
+					AddComponent(req.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			Engine.Wake(c);
@@ -151,31 +140,10 @@ namespace UnityEngine
 				Collect(child.gameObject, includeInactive, found);
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentInChildren<T>(false);
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null)
-					return c;
-			}
-			return default(T);
-		}
-
-		public bool CompareTag(string other)
-		{
-			return tag == other;
 		}
 
 		// A name, or a path "a/b" down the hierarchy ("/a/b" starts at a root); active objects only.
@@ -202,7 +170,7 @@ namespace UnityEngine
 				ParameterInfo[] ps = m.GetParameters();
 				object[] args = new object[ps.Length];
 				if (ps.Length == 1)
-					args[0] = value is string && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(value, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : value;
+					args[0] = value;
 				received = true;
 				m.Invoke(c, args);
 			}

@@ -22,10 +22,5 @@ namespace UnityEngine
 		{
 			return keysDown.Contains(key);
 		}
-
-		public static bool anyKeyDown
-		{
-			get { return keysDown.Count > 0 || mouseDown.Count > 0; }
-		}
 	}
 }

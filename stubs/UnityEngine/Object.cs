@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.Object (not the engine): names, the destroyed-equals-null rule,
 // Instantiate (clones a GameObject tree with its components), Destroy, DontDestroyOnLoad, FindObjectOfType.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.Events;
@@ -151,20 +150,6 @@ namespace UnityEngine
 			}
 			if (v is UnityEventBase)
 				return Activator.CreateInstance(v.GetType());
-			if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType()))
-			{
-				var a = (Array)((Array)v).Clone();
-				for (int i = 0; i < a.Length; i++)
-					a.SetValue(Remap(a.GetValue(i), map), i);
-				return a;
-			}
-			if (v is IList && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-			{
-				var l = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object item in (IList)v)
-					l.Add(Remap(item, map));
-				return l;
-			}
 			return v;
 		}
 

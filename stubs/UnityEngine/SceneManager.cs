@@ -8,7 +8,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -16,22 +15,11 @@ namespace UnityEngine.SceneManagement
 		}
 	}
 
-	public enum LoadSceneMode
-	{
-		Single,
-		Additive
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName)
 		{
 			Engine.RequestLoad(sceneName, false, null);
-		}
-
-		public static void LoadScene(int sceneBuildIndex)
-		{
-			LoadScene(Engine.SceneName(sceneBuildIndex));
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -48,7 +36,7 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene()
 		{
-			return new Scene { name = Engine.activeScene, buildIndex = Engine.SceneIndex(Engine.activeScene) };
+			return new Scene { name = Engine.activeScene };
 		}
 	}
 }

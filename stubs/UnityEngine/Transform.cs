@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
-		public Quaternion rotation = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -25,25 +24,10 @@ namespace UnityEngine
 			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
 		public Vector3 position
 		{
 			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
-		}
-
-		public Vector3 forward
-		{
-			get { return Vector3.forward; }
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -100,11 +84,6 @@ namespace UnityEngine
 		public void Translate(Vector3 translation)
 		{
 			position = position + translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
 		}
 
 		public IEnumerator GetEnumerator()

@@ -15,21 +15,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-
-		// Unity compares vectors approximately (a difference shorter than 1e-5 counts as equal).
-		public static bool operator ==(Vector2 a, Vector2 b)
-		{
-			float dx = a.x - b.x, dy = a.y - b.y;
-			return dx * dx + dy * dy < 1e-5f * 1e-5f;
-		}
-
-		public static bool operator !=(Vector2 a, Vector2 b)
-		{
-			return !(a == b);
-		}
-
 		public override bool Equals(object other)
 		{
 			if (!(other is Vector2))
@@ -62,15 +47,7 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
-		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 
 		public float this[int index]
@@ -95,11 +72,6 @@ namespace UnityEngine
 				default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
 				}
 			}
-		}
-
-		public float sqrMagnitude
-		{
-			get { return x * x + y * y + z * z; }
 		}
 
 		public float magnitude
@@ -130,17 +102,7 @@ namespace UnityEngine
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a)
-		{
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		public static Vector3 operator *(Vector3 a, float d)
-		{
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
@@ -148,27 +110,6 @@ namespace UnityEngine
 		public static Vector3 operator /(Vector3 a, float d)
 		{
 			return new Vector3(a.x / d, a.y / d, a.z / d);
-		}
-
-		// Unity compares vectors approximately (a difference shorter than 1e-5 counts as equal).
-		public static bool operator ==(Vector3 a, Vector3 b)
-		{
-			return (a - b).sqrMagnitude < 1e-5f * 1e-5f;
-		}
-
-		public static bool operator !=(Vector3 a, Vector3 b)
-		{
-			return !(a == b);
-		}
-
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0f);
 		}
 
 		public override bool Equals(object other)
@@ -193,20 +134,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
-
-		public Quaternion(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
-
-		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Rect
@@ -240,11 +168,6 @@ namespace UnityEngine
 			return (int)Math.Ceiling(f);
 		}
 
-		public static float Clamp(float value, float min, float max)
-		{
-			return value < min ? min : (value > max ? max : value);
-		}
-
 		public static int Clamp(int value, int min, int max)
 		{
 			return value < min ? min : (value > max ? max : value);
@@ -254,57 +177,16 @@ namespace UnityEngine
 		{
 			return value < 0f ? 0f : (value > 1f ? 1f : value);
 		}
-
-		public static float Abs(float f)
-		{
-			return Math.Abs(f);
-		}
-
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
-		public static float Min(float a, float b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static int Min(int a, int b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static float Max(float a, float b)
-		{
-			return a > b ? a : b;
-		}
-
-		public static int Max(int a, int b)
-		{
-			return a > b ? a : b;
-		}
 	}
 
 	public static class Random
 	{
 		static System.Random generator = new System.Random();
 
-		public static void InitState(int seed)
-		{
-			generator = new System.Random(seed);
-		}
-
 		// The maximum is excluded; when max <= min, min is returned.
 		public static int Range(int min, int max)
 		{
 			return max > min ? generator.Next(min, max) : min;
-		}
-
-		// Both ends included.
-		public static float Range(float min, float max)
-		{
-			return min + (float)generator.NextDouble() * (max - min);
 		}
 	}
 }

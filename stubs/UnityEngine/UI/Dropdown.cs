@@ -9,7 +9,6 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text { get; set; }
-			public Sprite image { get; set; }
 		}
 
 		public class DropdownEvent : UnityEvent<int>

@@ -1,6 +1,5 @@
-// Stand-in for Unity's UnityEngine.UI.InputField (not the engine): an editable text; a change, also from code, fires onValueChanged; it can be selected and focused.
+// Stand-in for Unity's UnityEngine.UI.InputField (not the engine): an editable text; a change, also from code, fires onValueChanged; it can be selected.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -28,21 +27,12 @@ namespace UnityEngine.UI
 			}
 		}
 
-		bool activated;
-
-		// Focused once activated, until another object is selected.
-		public bool isFocused
-		{
-			get { return activated && EventSystem.current.currentSelectedGameObject == gameObject; }
-		}
-
-		// Starts editing: selects the field and focuses it (only when active, enabled and interactable).
+		// Starts editing: selects the field (only when active, enabled and interactable).
 		public void ActivateInputField()
 		{
 			if (!gameObject.activeInHierarchy || !enabled || !interactable)
 				return;
 			Select();
-			activated = true;
 		}
 	}
 }

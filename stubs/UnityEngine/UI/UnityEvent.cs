@@ -32,7 +32,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { if (call != null) calls.Add(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke(T0 arg0)
 		{
