@@ -117,8 +117,12 @@ namespace Start
 			case "show":
 				Show();
 				return true;
+			case "where":
+				GameObject placed = Engine.Find(rest, true);
+				Console.WriteLine(placed == null ? "where: no object named " + rest : rest + " at " + placed.transform.position);
+				return true;
 			default:
-				Console.WriteLine("Unknown command: " + words[0] + " (tap, key, click, type, toggle, slide, send, focus, quit, wait, show)");
+				Console.WriteLine("Unknown command: " + words[0] + " (tap, key, click, type, toggle, slide, send, focus, quit, wait, show, where)");
 				return true;
 			}
 			Engine.Frame();
@@ -150,7 +154,8 @@ namespace Start
 			return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
 		}
 
-		// The screen: the scene's name, then each active Text, Button, Toggle, Slider, InputField and Dropdown.
+		// The screen: the scene's name, then each active Text, Button, Toggle, Slider, InputField, Dropdown and the
+		// clip that each enabled Animation plays.
 		static void Show()
 		{
 			Console.WriteLine("Scene: " + Application.loadedLevelName);
@@ -173,6 +178,11 @@ namespace Start
 					{
 						var d = (Dropdown)c;
 						Console.WriteLine("  " + path + ": {" + string.Join(", ", d.options.Select(o => o.text)) + "} #" + d.value);
+					}
+					else if (c is Animation && ((Animation)c).enabled)
+					{
+						AnimationState state = ((Animation)c).playingState;
+						Console.WriteLine("  " + path + " plays " + (state == null ? "no clip" : state.name + " at speed " + state.speed.ToString("0.##", CultureInfo.InvariantCulture)));
 					}
 				}
 			}

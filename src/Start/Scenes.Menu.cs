@@ -234,6 +234,10 @@ namespace Start
 			Build.Btn("DisplayText", dialogExample, "DisplayText", () => dialog.DisplayText("Intro1"));
 
 			Build.Obj("QuickLocalizationExample", canvas).AddComponent<QuickLocalizationExample>();
+
+			ProGridsExample proGrids = Build.Obj("ProGridsExample", canvas).AddComponent<ProGridsExample>();
+			proGrids.gameObject.AddComponent<Camera>();
+			Build.Btn("PrintResults", proGrids.gameObject, "PrintResults", proGrids.PrintResults);
 			PlaceMessageBox(canvas);
 		}
 	}

@@ -49,6 +49,12 @@ namespace UnityEngine
 			return true;
 		}
 
+		// The state last played, or null before any.
+		internal AnimationState playingState
+		{
+			get { return playing; }
+		}
+
 		public bool IsPlaying(string name)
 		{
 			return playing != null && playing.name == name && states.Contains(playing);
