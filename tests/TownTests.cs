@@ -101,7 +101,7 @@ namespace Tests
 				// Page 2 waits for the Train Station.
 				Assert.Contains(Levels + "LevelButton10/Text: Level 11", shows[1]);
 				Assert.Contains("[" + Levels + "LevelButton10] (off)", shows[1]);
-				Assert.Contains("PageText: 2\n  Canvas/LevelSelectorMenu/AllLocked: Build the Train Station to open these levels.", shows[1]);
+				Assert.Contains("PageText: 2\n  Canvas/LevelSelectorMenu/AllLocked: These levels open once the Train Station is built and the last level of the page before is won.", shows[1]);
 				Assert.Contains("[Canvas/LevelSelectorMenu/PrevButton]", shows[1]);
 				Assert.Contains("PageText: 1", shows[2]);
 				Assert.StartsWith("Scene: Loading", shows[3]);
@@ -210,7 +210,8 @@ namespace Tests
 			using (var player = new Player())
 			{
 				player.SaveGame(Profile, 300, 75, 7);
-				string output = player.Play("MainMenu", Town("show", "send Pig switchToIdle 2", "wait 5", "show"));
+				string output = player.Play("MainMenu", Town("show", "send Pig switchToIdle x", "send Pig switchToIdle 2", "wait 5", "show", "wait 10", "show",
+					"where Train"));
 				string[] shows = Player.Shows(output);
 				// Population 75 builds houses 0, 6, 7 and 1; seven buildings bring townsfolk 0-3, 5, 9 and 10.
 				foreach (int house in new[] { 0, 1, 6, 7 })
@@ -224,9 +225,16 @@ namespace Tests
 				Assert.Equal(2, Count(shows[0], "SaloonHorse\\d: "));
 				// The train stands at its station until its level is won.
 				Assert.Contains("spawne trenu dar nu l mut", output);
+				Assert.Contains("> where Train\nTrain at (100.0, 0.0, 40.0)", output);
+				// A send whose argument does not convert is logged and the game goes on; the pig idles, then runs.
+				Assert.Contains("> send Pig switchToIdle x\nError: FormatException", output);
+				Assert.Contains("Pig plays Pig_001_Run at speed 1", shows[1]);
+				Assert.Contains("Windmill plays Windmill_Rotate at speed 0.5", shows[1]);
+				// A puff every 1.25 s, each gone at the end of its life.
 				Assert.True(Count(shows[1], "SmokePuff\\(Clone\\): smoke") >= 3);
+				Assert.InRange(Count(shows[2], "SmokePuff\\(Clone\\): smoke"), 3, 4);
 				Assert.DoesNotContain("Warning: The animation state", output);
-				Assert.DoesNotContain("Error:", output);
+				Assert.Single(Regex.Matches(output, "Error:"));
 			}
 		}
 
