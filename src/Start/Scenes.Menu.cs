@@ -1,6 +1,7 @@
 // The menu scenes: SplashScreen, LanguageSelection, MainMenu, Loading, Examples, and their prefabs.
 using System;
 using IxneLor;
+using ProGrids;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
