@@ -153,6 +153,8 @@ public class BuildingManager : MonoBehaviour
     private int HotelIndex = 11;
     
     private int iCurrentBuildingIndex = 0;
+    // Set while a build runs, from the tap until Update moves on to the next building.
+    private bool isBuilding = false;
 
 	/// <summary>
 	/// BuildButtons and showDescription index displayButtons by slot, so the array is forced back
@@ -292,6 +294,7 @@ public class BuildingManager : MonoBehaviour
 			// From here the index points past the finished building, so BuildingEndActions
 			// compares the index that follows it against the configured building indexes.
 			this.iCurrentBuildingIndex++;
+			this.isBuilding = false;
             if (iCurrentBuildingIndex >= this.buildingButtons.Length)
             {
                 // The final building needs its model shown here, because BuildButtons hides
@@ -389,12 +392,14 @@ public class BuildingManager : MonoBehaviour
 
 	/// <summary>
 	/// Starts the camera glide and the build. It does not check gold or population itself; it
-	/// relies on slot 0 being disabled in BuildButtons when either is short.
+	/// relies on slot 0 being disabled in BuildButtons when either is short. A tap while a build
+	/// runs is ignored.
 	/// </summary>
 	public void BuildingButtonAction()
 	{
-        if (this.iCurrentBuildingIndex < this.buildingButtons.Length)
+        if (this.iCurrentBuildingIndex < this.buildingButtons.Length && !this.isBuilding)
         {
+            this.isBuilding = true;
             // The speed of 40 is in world units per second; the step below divides it by the
             // travel distance.
             StartCoroutine(MoveFromTo(this.gameCamera.transform, this.gameCamera.transform.position, buildingButtons[this.iCurrentBuildingIndex].buildingCameraPosition, 40));

@@ -22,6 +22,8 @@ public class MainMenuSplashScreen : MonoBehaviour
 	    //If a player is about to tap the screen.	
 	    if (Input.GetMouseButtonDown(0))
 	    {
+			// Only the first tap starts the transition.
+			enabled = false;
 			//Start the main menu transition.
 			startFadeIn4MainMenu();
 	    }
@@ -66,8 +68,7 @@ public class MainMenuSplashScreen : MonoBehaviour
 	//main menu transition.
 	private void startFadeOut4MainMenu()
 	{
-		// Activates the menu before disabling this object. Once this object is inactive, Update
-		// stops, so further taps do not restart the transition.
+		// Activates the menu before disabling this object.
 		activateMainMenu();
 
 		gameObject.SetActive(false);

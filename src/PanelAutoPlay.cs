@@ -52,6 +52,14 @@ public class PanelAutoPlay : MonoBehaviour {
         Vector3 destinationPosition = new Vector3(0, 500, 0);
         //Disable systems after fading is completed.
         System.Action actionFading = DisableMe;
+        if (OnlyFadeIn)
+        {
+            // The panel was not moved: only the background fades back out.
+            var fadeStep = new Fade(targetGameObejctBackground, 1, 0, 0, 0.5f,
+                TransitionStep.TransitionModeType.Specified, TransitionHelper.TweenType.linear, null, null, null, actionFading);
+            fadeStep.Start();
+            return;
+        }
         var step = new Move(targetGameObject, originalPosition, destinationPosition, 0, 0.2f,
             TransitionStep.TransitionModeType.Specified, TransitionHelper.TweenType.linear,
             null, TransitionStep.CoordinateSpaceType.AnchoredPosition, null, null, actionFading);

@@ -23,7 +23,7 @@ public class TextMB : MonoBehaviour
 		messageBox.button2Details = new sellario_MSBoxButton ();
 		messageBox.button2Details.buttonTitle = "Gotcha!";
 		// Only button 2 (center) is set, so the box shows a single centered button.
-		messageBox.button2Details.buttonAction = Button3Action;
+		messageBox.button2Details.buttonAction = Button2Action;
 		// Send it over.
 		msgBox.DisplayMSBox (messageBox);
 	}
@@ -38,7 +38,7 @@ public class TextMB : MonoBehaviour
 		};
 		messageB.button1Details = new sellario_MSBoxButton () {
 			buttonTitle = "Gotcha!",
-			buttonAction = Button3Action
+			buttonAction = Button1Action
 		};
 		// Send it over.
 		msgBox.DisplayMSBox (messageB);

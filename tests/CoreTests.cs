@@ -63,12 +63,13 @@ namespace Tests
 			sm.currentPageIndex = 1;
 			var medal = sellario_SceneManagerLevelData.medal_enum.silver_medal;
 
-			// Without a medal the score counts but is not kept as the best.
+			// Without a medal the score is neither kept as the best nor added to the total, however often it comes.
 			Assert.True(sellario_SceneManager.UpdateLevelScore(30, sellario_SceneManagerLevelData.medal_enum.no_medal));
-			Assert.Equal(30, sm.gameScore);
+			Assert.True(sellario_SceneManager.UpdateLevelScore(30, sellario_SceneManagerLevelData.medal_enum.no_medal));
+			Assert.Equal(0, sm.gameScore);
 			Assert.Equal(0, sm.levelData[3, 1].bestScore);
 			Assert.True(sellario_SceneManager.UpdateLevelScore(50, medal));
-			Assert.Equal(80, sm.gameScore);
+			Assert.Equal(50, sm.gameScore);
 			Assert.False(sellario_SceneManager.UpdateLevelScore(50, medal));
 			Assert.False(sellario_SceneManager.UpdateLevelScore(80, sellario_SceneManagerLevelData.medal_enum.bronze_medal));
 			Assert.Equal(50, sm.levelData[3, 1].bestScore);

@@ -73,11 +73,14 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				string output = player.Play("MainMenu", Then(ToStage1, "click Tutorial", "show", "tap", "tap", "show", "click Cheat2", "show",
+				string output = player.Play("MainMenu", Then(ToStage1, "click Tutorial", "show", "tap", "tap", "show",
+					"send sellario_QuickDialog SaveData", "send sellario_QuickDialog LoadData", "click Cheat2", "show",
 					"wait 5", "show", "click EndMenu/Continue", "wait 0.2", "show", "click StartDialog", "tap", "show", "tap", "wait 0.3", "show"));
 				string[] shows = Player.Shows(output);
 				Assert.Contains("Canvas/DialogTutorial/Box/Text: Take a card", shows[0]);
 				Assert.DoesNotContain("Dialog", shows[1]);
+				// The closed tutorial, saved and loaded, shows no dialog again.
+				Assert.DoesNotContain("Error", output);
 				// Silver: 30 cards taken, 10 of them gold, gold 20 spread over them (13 + 6), no bonus bought.
 				foreach (string line in new[] { "WinTitle: Level completed!", "AllStars/FullStar1: *", "Score: Score: 2", "OldScore: Best score: 0",
 					"TakenCards: 20", "Multiplier_ETC: x 1.5", "Gold: 13", "TakenGoldCards: 10", "Gold2: 6", "BonusLine: \n", "Gold3: 0", "Gold4: \n" })
@@ -279,8 +282,8 @@ namespace Tests
 				Assert.Equal("Scene: Outro\n  Canvas/DialogLeft/Box/Text: Every level is won and the town is alive again.\n", shows[0]);
 				Assert.Equal("Scene: Outro\n  Canvas/DialogRight/Box/Text: Thank you, stranger. This town is your home now.\n", shows[1]);
 				Assert.Equal("Scene: MainMenu\n", shows[2]);
-				// The main menu alone, without the in-game menu of a level.
-				Assert.Contains("[Canvas/Menu/MainPanel/Play]", shows[3]);
+				// The main menu alone (with no profile, its new-profile box), without the in-game menu of a level.
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/New]", shows[3]);
 				Assert.DoesNotContain("CanvasIGM", shows[3]);
 			}
 		}

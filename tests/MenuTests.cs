@@ -19,6 +19,12 @@ namespace Tests
 			return OpenMenu.Concat(commands).ToArray();
 		}
 
+		// With no profile yet the menu opens the profiles panel: its new-profile box closed and Back give the main panel.
+		static string[] MainPanel(params string[] commands)
+		{
+			return Menu(new[] { "click Cancel", "click ProfilesPanel/Back" }.Concat(commands).ToArray());
+		}
+
 		// The game's key prefix, once the player's stored prefs are read back as the game reads them.
 		static string Prefs(Player player)
 		{
@@ -47,6 +53,9 @@ namespace Tests
 				// The second image restarts the 3 s timer, so the splash lasts two periods.
 				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: SplashScreen", "Scene: MainMenu" }, Screens(timer));
 
+				// A tap on the first image ends its timer: the second image gets its own 3 s.
+				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: MainMenu" }, Screens(player.Play("SplashScreen", "wait 2", "tap", "wait 1.5", "show", "wait 2", "show")));
+
 				string tap = player.Play("SplashScreen", "tap", "show", "tap", "show", "wait 0.1", "show");
 				Assert.Equal(new[] { "Scene: SplashScreen", "Scene: LanguageSelection", "Scene: MainMenu" }, Screens(tap));
 				Assert.Equal(1, PlayerPrefs.GetInt(Prefs(player) + "GameLanguage", 0));
@@ -72,14 +81,16 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				string output = player.Play("MainMenu", "show", "tap", "wait 0.5", "show", "wait 0.7", "show");
+				string output = player.Play("MainMenu", "show", "tap", "wait 0.5", "show", "wait 0.7", "show", "click ProfilesPanel/Back", "show");
 				string[] shows = output.Split("> show\n").Skip(1).ToArray();
-				Assert.DoesNotContain("[Canvas/Menu/MainPanel/Play]", shows[0]);
-				Assert.DoesNotContain("[Canvas/Menu/MainPanel/Play]", shows[1]);
-				Assert.Contains("[Canvas/Menu/MainPanel/Play]", shows[2]);
-				Assert.Contains("Canvas/Menu/MainPanel/Play/Text: Play", shows[2]);
+				Assert.DoesNotContain("Canvas/Menu/", shows[0]);
+				Assert.DoesNotContain("Canvas/Menu/", shows[1]);
+				// The main panel gives way to the profiles panel.
+				Assert.DoesNotContain("MainPanel", shows[2]);
+				Assert.Contains("[Canvas/Menu/ProfilesPanel/New]", shows[2]);
 				Assert.Contains("Canvas/Menu/NewProfileBox/NameField: \"\"", shows[2]);
 				Assert.Contains("[Canvas/Menu/NewProfileBox/OK] (off)", shows[2]);
+				Assert.Contains("Canvas/Menu/MainPanel/Play/Text: Play", shows[3]);
 			}
 		}
 
@@ -99,8 +110,8 @@ namespace Tests
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: Profile exists", Player.After(again, "click OK"));
 				Assert.True(File.Exists(ProfileFile(player, "Bob")));
 
-				string load = player.Play("MainMenu", Menu("show", "click Profiles", "click Profile1", "click Load", "show",
-					"click Delete", "show", "click Window/Button1", "show"));
+				string load = player.Play("MainMenu", Menu("show", "click Profiles", "click Profile1", "click Load", "click ProfilesPanel/Back", "show",
+					"click Profiles", "click Delete", "show", "click Window/Button1", "show"));
 				Assert.Contains("ProfileText: Welcome, Bob", load);
 				Assert.Contains("ProfileText: Welcome, Ana", Player.After(load, "click Load"));
 				Assert.Contains("Window/Title: Delete player", Player.After(load, "click Delete"));
@@ -135,7 +146,7 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				string first = player.Play("MainMenu", Menu("click Options", "show", "slide SoundSlider 0.25", "slide MusicSlider 0.5",
+				string first = player.Play("MainMenu", MainPanel("click Options", "show", "slide SoundSlider 0.25", "slide MusicSlider 0.5",
 					"click Save", "toggle HighQuality", "show", "click Window/Button2", "key LeftAlt Return"));
 				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider: <1.00>", first);
 				Assert.Contains("Canvas/Menu/OptionsPanel/HighQuality: [x]", first);
@@ -148,7 +159,7 @@ namespace Tests
 				Assert.Equal(0, PlayerPrefs.GetInt(prefs + "FullScreen", 1));
 
 				// SetResolution applies the stored full-screen flag; filling the panel shows no quality message.
-				string second = player.Play("MainMenu", Menu("click Options", "show"));
+				string second = player.Play("MainMenu", MainPanel("click Options", "show"));
 				Assert.Contains("Sound: MainMenuMusic", second);
 				Assert.Contains("(volume 0.50)", second);
 				Assert.Contains("Canvas/Menu/OptionsPanel/SoundSlider: <0.25>", second);
@@ -188,7 +199,7 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				string output = player.Play("MainMenu", Menu("click Quit", "show", "click Window/Button3", "show", "click Quit", "click Window/Button1", "show"));
+				string output = player.Play("MainMenu", MainPanel("click Quit", "show", "click Window/Button3", "show", "click Quit", "click Window/Button1", "show"));
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Message: Do you want to quit the game?", output);
 				Assert.DoesNotContain("Window/Title", Player.After(output, "click Window/Button3"));
 				Assert.EndsWith("> click Window/Button1", output.TrimEnd());
@@ -209,7 +220,7 @@ namespace Tests
 				Assert.DoesNotContain("Notification", Player.After(gain, "wait 11"));
 				Assert.DoesNotContain("ACH1", PlayerPrefs.GetString(Prefs(player) + "Achievements", "ACH1"));
 
-				string menu = player.Play("MainMenu", Menu("click Achievements", "show"));
+				string menu = player.Play("MainMenu", MainPanel("click Achievements", "show"));
 				Assert.Contains("Canvas/Menu/AchievementsPanel/List/Button(Clone)/Description: You won level 2.", menu);
 				Assert.Contains("Canvas/Menu/AchievementsPanel/List/Button(Clone)/Remaining: Houses 0.5/1", menu);
 
@@ -229,7 +240,7 @@ namespace Tests
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: MSB Title!", test1);
 				Assert.Contains("[Canvas/sellario_MessageBox/Window/Button2]", test1);
 				Assert.DoesNotContain("Window/Button1]", test1.Split("> click")[1]);
-				Assert.Contains("Canvas/TextMB/TextDisplay: Button 3", Player.After(output, "click Window/Button2"));
+				Assert.Contains("Canvas/TextMB/TextDisplay: Button 2", Player.After(output, "click Window/Button2"));
 				string test2 = Player.After(output, "click Test2");
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Title: \n", test2);
 				Assert.Contains("Canvas/sellario_MessageBox/Window/Button1/Text: Gotcha!", test2);
@@ -276,7 +287,7 @@ namespace Tests
 		{
 			using (var player = new Player())
 			{
-				string output = player.Play("MainMenu", Menu("click Credits", "show", "click Next", "click Next", "show", "click Prev", "show",
+				string output = player.Play("MainMenu", MainPanel("click Credits", "show", "click Next", "click Next", "show", "click Prev", "show",
 					"click Close", "wait 0.3", "show"));
 				string[] shows = output.Split("> show\n").Skip(1).ToArray();
 				Assert.Contains("ObjectBrowserMenu/Page1/Text:", shows[0]);

@@ -45,7 +45,7 @@ namespace Tests
 			{
 				player.SaveGame(Profile, 218, 2, 0);
 				string[] shows = Player.Shows(player.Play("MainMenu", Town("show", "tap", "show", "send BuildingManager showDescription 1", "show",
-					"send BuildingManager HideDescription", "click BuildSlot0", "wait 3.5", "show", "wait 4", "send BuildingManager showDescription 0", "show")));
+					"send BuildingManager HideDescription", "click BuildSlot0", "click BuildSlot0", "wait 3.5", "show", "wait 4", "send BuildingManager showDescription 0", "show")));
 
 				Assert.Contains("DialogRight/Box/Text: You have the gold. Build the General Store to begin.", shows[0]);
 				Assert.DoesNotContain("TopElements", shows[0]);
@@ -56,7 +56,8 @@ namespace Tests
 				Assert.Contains("Buildings/Building1/Built: General Store", shows[3]);
 				Assert.DoesNotContain("Building1/Ruin", shows[3]);
 				Assert.Contains("DialogLeft/Box/Text: The General Store is open. New levels are ready.", shows[3]);
-				// The dialog closed by itself; the next building wants 150 gold and 3 people.
+				// The dialog closed by itself; the second tap during the glide built nothing more. The next
+				// building wants 150 gold and 3 people.
 				Assert.Contains("GoldText: 118", shows[4]);
 				Assert.Contains("[Canvas/BottomElements/BuildSlot0] (off)\n  Canvas/BottomElements/BuildSlot0/Title: Shop Cart", shows[4]);
 				Assert.Contains("InfoPanel/NoGold: Not enough gold\n  Canvas/InfoPanel/NoPopulation: Not enough people", shows[4]);

@@ -118,8 +118,8 @@ namespace IxneLor
 					return;
 				}
 
-				// The loaded prefab is instantiated once here as a template, and every button
-				// below is cloned from that copy.
+				// The loaded prefab is instantiated once here as a template, every button below is
+				// cloned from that copy, and the copy is destroyed after.
 				GameObject levelButtonPrefab = Instantiate(Resources.Load(prefabName)) as GameObject;
 
 				// Index of the levelButtons vector.
@@ -190,7 +190,7 @@ namespace IxneLor
 							}
 
 							// Create the SMLevel data objects.
-							int index = levelsRowsNumber * j + i;
+							int index = levelsColumnsNumber * i + j;
 
 							// Existing entries are kept so that saved stars and scores survive
 							// when the scene is reloaded.
@@ -216,6 +216,8 @@ namespace IxneLor
 						}
 					}
 				}
+				// The template itself is no level button.
+				Destroy(levelButtonPrefab);
 
 				// If is the first time loading the data level selector (from Main Menu).
 				if (sceneManager.isMMLastMenu)
@@ -305,8 +307,8 @@ namespace IxneLor
 			// Check if all the levels are unlocked. The boolean will be used to see if we need to display or not the next button (the user has finished the game).
 			bool allLevelsUnlocked = true;
 
-			// Page index * columns number * rows number.
-			for (int i = sceneManager.currentPageIndex * levelsColumnsNumber * levelsRowsNumber; i < (sceneManager.currentPageIndex + 1) * levelsColumnsNumber * levelsRowsNumber; ++i)
+			// Page index * levels per page (a short last row holds fewer than columns * rows).
+			for (int i = sceneManager.currentPageIndex * sceneManager.levelData.GetLength (0); i < (sceneManager.currentPageIndex + 1) * sceneManager.levelData.GetLength (0); ++i)
 			{
 				// Display still locked levels.
 				sellario_Utils.ChangeStateForGOWithNameHidden(prefabName + i.ToString (), true);
@@ -319,7 +321,7 @@ namespace IxneLor
 					// Within the page, slot 0 checks the last level of the previous page and later
 					// slots check the slot before them. Locking only applies to levels with no
 					// stars.
-					int tmpLevelDataFormattedIndex = i - sceneManager.currentPageIndex * levelsColumnsNumber * levelsRowsNumber;
+					int tmpLevelDataFormattedIndex = i - sceneManager.currentPageIndex * sceneManager.levelData.GetLength (0);
 
 					// Set this level interactable.
 					tmpButton.interactable = true;

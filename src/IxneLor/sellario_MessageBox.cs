@@ -45,6 +45,8 @@ namespace IxneLor
 
 		public void DisplayMSBox (sellario_MSBoxData details)
 		{
+			// A close still pending from an earlier box without buttons must not close this one.
+			CancelInvoke ("ClosePanel");
 			// Show the MSBox.
 			modalWindowObject.SetActive (true);
 			// Reset the "UI" state.
@@ -66,9 +68,8 @@ namespace IxneLor
 			}
 			// If no details are set, create an invocation so the message box gets closed after the duration.
 			if (details.button1Details == null && details.button2Details == null && details.button3Details == null) {
-				// With no buttons the box closes itself after closeAfter seconds; this repeating
-				// invoke is never cancelled here.
-				InvokeRepeating ("ClosePanel", closeAfter, 0f);
+				// With no buttons the box closes itself after closeAfter seconds.
+				Invoke ("ClosePanel", closeAfter);
 			}
 			// A lot of checks for the buttons, might not have all of them, so we need to ignore the ones we don't have details for.
 			if (details.button1Details != null) {

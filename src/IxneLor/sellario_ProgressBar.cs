@@ -28,11 +28,10 @@ namespace IxneLor
 				Debug.LogError ("Can't get progress bar image.");
 			// Get the progress bar text object.
 			Text[] textComponents = GetComponentsInChildren <Text> ();
-			// Index 0 is taken before the length check, so having no Text child throws here rather
-			// than logging.
-			progressBarText = textComponents [0];
 			if (textComponents.Length == 0)
 				Debug.LogError ("Can't get the text for the progress bar.");
+			else
+				progressBarText = textComponents [0];
 			if (textComponents.Length > 1)
 				Debug.LogWarning ("More than one text object. First object will be used!");
 		}

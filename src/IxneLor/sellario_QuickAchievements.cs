@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using UnityEngine.UI;
 
 namespace IxneLor
@@ -67,7 +68,7 @@ namespace IxneLor
 		private void LoadData ()
 		{
 			// Get the text file with the data (on the resources folder).
-			TextAsset achievementFile = Resources.Load ("achievements") as TextAsset;
+			TextAsset achievementFile = Resources.Load (fileName) as TextAsset;
 			// Parse the xml from the text:
 			string xmlText = achievementFile.text;
 			XmlDocument doc = new XmlDocument ();
@@ -87,16 +88,15 @@ namespace IxneLor
 			foreach (XmlNode node in nodeList) {
 				if (achievementsList.ContainsKey (node ["ID"].InnerText)) {
 					// Duplicate IDs keep the first definition; later ones are skipped.
-					Debug.LogWarning ("Achievement already contains key " + node ["ID"] + " for achievement.");
+					Debug.LogWarning ("Achievement already contains key " + node ["ID"].InnerText + " for achievement.");
 				} else {
 					sellario_Achievement ach = new sellario_Achievement ();
 					ach.id = node ["ID"].InnerText;
 					ach.name = node ["Name"].InnerText;
 					ach.descriptionLocked = node ["DescriptionLocked"].InnerText;
 					ach.description = node ["Description"].InnerText;
-					// float.Parse uses the current culture, so a value like "0.5" can misparse
-					// where the decimal separator is a comma.
-					ach.scoreToUnlock = float.Parse (node ["ScoreToUnlock"].InnerText);
+					// The data writes decimals with a dot, whatever the device's culture.
+					ach.scoreToUnlock = float.Parse (node ["ScoreToUnlock"].InnerText, CultureInfo.InvariantCulture);
 					ach.displayRemaining = false;
 					// Only the exact text "1" enables the remaining counter; any other value
 					// leaves it off.

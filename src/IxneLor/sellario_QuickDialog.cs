@@ -5,6 +5,7 @@ using System.IO;
 using UnityEngine.UI;
 using System.Xml;							// In-built .Net library for Xml.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
@@ -97,7 +98,7 @@ namespace IxneLor
 				// There is already a key like this, we don't want to override (or it can be a hard way to debug what key is the wrong one).
 				if (dialogSystemValues.ContainsKey(tempData["Key"].InnerText))
 				{
-					Debug.LogWarning ("Dialog already contains key " + tempData["Key"] + " for dialog " + sellario_Singleton<sellario_QuickLocalization>.GetInstance ().language);
+					Debug.LogWarning ("Dialog already contains key " + tempData["Key"].InnerText + " for dialog " + sellario_Singleton<sellario_QuickLocalization>.GetInstance ().language);
 					continue;
 				}
 
@@ -106,11 +107,10 @@ namespace IxneLor
 				tmpDiag.nextKey = tempData["NextKey"].InnerText;
 				tmpDiag.dialogText = tempData["Text"].InnerText;
 
-				if (tempData["Seconds"].InnerText != null)
+				if (tempData["Seconds"].InnerText.Length > 0)
 				{
-					// float.Parse uses the current culture. An empty Seconds value throws here
-					// rather than falling back to 0.
-					tmpDiag.secondsOnScreen = float.Parse(tempData["Seconds"].InnerText);
+					// The data writes decimals with a dot, whatever the device's culture.
+					tmpDiag.secondsOnScreen = float.Parse(tempData["Seconds"].InnerText, CultureInfo.InvariantCulture);
 				}
 				else
 				{
@@ -218,6 +218,7 @@ namespace IxneLor
             // Reset the dialog state after showed out.
             tmpDOIndexed.backgroundObject.SetActive (false);
 			currentKey = null;
+			isDialogDisplayed = false;
 			// The checks run in order: an intro, outro or level scene with an empty nextKey
 			// returns before the chain or finish logic below.
 			if (SceneManager.GetActiveScene().name.Equals(sellario_UIDefines.intro1LevelSceneName) && tmpDoXML.nextKey== string.Empty)
@@ -328,8 +329,7 @@ namespace IxneLor
 				// If a player is about to tap the screen.	
 				if (Input.GetMouseButtonDown(0))
 				{
-					// A null key means the dialog has already closed, so a repeat tap before the
-					// flag clears does nothing.
+					// A null key means the dialog has already closed.
 					if (currentKey != null)
 					{
 					  DialogEndActions();

@@ -42,6 +42,7 @@ namespace IxneLor
 			if (notificationObject != null) {
 				Destroy (notificationObject);
 				notificationObject = null;
+				state = NOTIF_HIDDEN;
 			}
 			// First get the canvas to add the object to it.
 			GameObject canvasObject = GameObject.Find ("CanvasIGM");

@@ -29,10 +29,10 @@ namespace IxneLor
 				Debug.LogError ("Can't get slider bar image.");
 			// Get the progress bar text object.
 			Text[] textComponents = GetComponentsInChildren <Text> ();
-			// Index 0 is read before the length check, so with no Text child this throws first.
-			sliderBarText = textComponents [0];
 			if (textComponents.Length == 0)
 				Debug.LogError ("Can't get the text for the slider bar.");
+			else
+				sliderBarText = textComponents [0];
 			if (textComponents.Length > 1)
 				Debug.LogWarning ("More than one text object. First object will be used!");
 		}

@@ -133,15 +133,12 @@ namespace IxneLor {
 			// rejected, and so is an equal score.
 			if (currentLevelData.bestScore < newScore && 
 			    (int)currentLevelData.bestStars <= (int)newStars) {
-				// update gold
-				sceneManager.gameScore += (newScore - currentLevelData.bestScore);
-
 				// update the score and the stars only if is a better score and a better star rating
 				// for example, if you have 1>no_medal 2>gold_medal, if you replay the second level,
 				// you can get silver_medal star, it's the inferior one, so don't save
 				if (newStars != sellario_SceneManagerLevelData.medal_enum.no_medal) {
-					// With no_medal the score is added to gameScore but not stored, so the same
-					// result can be counted again on the next replay.
+					// update gold: only the gain over the stored best, which is stored with it
+					sceneManager.gameScore += (newScore - currentLevelData.bestScore);
 					currentLevelData.bestScore = newScore;
 					currentLevelData.bestStars = newStars;
 				}
@@ -192,8 +189,8 @@ namespace IxneLor {
 		private float GetProgressInt() {
 			if (this.asyncOp != null) {
 				// Unity stops async progress at 0.9 until activation, so dividing by 0.9 maps the
-				// loading part to 0..1. Example: 0.45 reports 0.5.
-				return asyncOp.progress / 0.9f;
+				// loading part to 0..1 (clamped, so the activation step reports 1). Example: 0.45 reports 0.5.
+				return Mathf.Clamp01(asyncOp.progress / 0.9f);
 			}
 
 			return 0.0f;
@@ -268,8 +265,8 @@ namespace IxneLor {
 			// scenes.
 			this.isLoading = false;
 			this.IGMLevel = null;
-			// This keeps only the seconds field of the clock, 0 to 59, not a full timestamp.
-			this.currentLevelStartTime = DateTime.Now.Second;
+			// Seconds since 1970, so durations can cross minutes.
+			this.currentLevelStartTime = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
 			this.currentLevel = "Index: " + index;
 			Debug.Log("Level " + index + " loaded.");
 		}
@@ -287,7 +284,7 @@ namespace IxneLor {
 			
 			this.isLoading = false;
 			this.IGMLevel = null;
-			this.currentLevelStartTime = DateTime.Now.Second;
+			this.currentLevelStartTime = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
 			this.currentLevel = levelName;
 			Debug.Log("Level " + levelName + " loaded.");
 		}

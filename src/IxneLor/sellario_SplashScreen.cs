@@ -151,6 +151,8 @@ namespace IxneLor
 
         private void SplashScreenAction()
         {
+            // A click ends the running timer, so each image gets its own.
+            StopCoroutine("StartCounter");
             // While further numbered images exist, the sequence continues and the timer restarts.
             if (LoadNextTexture())
             {
@@ -171,9 +173,16 @@ namespace IxneLor
                 SceneManager.LoadScene(sceneToSwitch);
                 gameObject.SetActive(false);
             }
-            // Deactivating right away stops Update, so no more clicks are handled during the fade
-            // out.
-            gameObject.SetActive(false);
+            // No more clicks are handled during the fade out: with an object to activate this one
+            // stays visible until activateNextOne hides it, else it is deactivated right away.
+            if (gameObjectToActivate)
+            {
+                enabled = false;
+            }
+            else
+            {
+                gameObject.SetActive(false);
+            }
         }
 
         /// <summary>

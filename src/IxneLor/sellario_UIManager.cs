@@ -149,6 +149,7 @@ namespace IxneLor
                 //Nothing to display
                 return;
             }
+            OpenPanel(initiallyOpen);
 
             //Load quick options
             sellario_QuickOptions qo = sellario_QuickOptions.GetInstance();
@@ -580,10 +581,9 @@ namespace IxneLor
             { 
                 return;
             }
-            // In the game scene the menu is shown without setting isPaused, so repeated calls are
-            // not blocked there.
             if(inGameMenu != null)
             {
+                isPaused = true;
                 inGameMenu.SetActive(true);
                 Debug.Log("Game paused.");
             }
@@ -713,10 +713,7 @@ namespace IxneLor
             isLevelFinished = true;
             OpenPanel(endMenu);
             sellario_UtilsUI.SetTextForGivenObject(sellario_UIDefines.goldNameIGM, string.Empty);
-            // Looked up by the literal name rather than musicSourceName, and the result is used
-            // without a null check, so a missing music object throws here.
-            GameObject objGat = GameObject.Find("Music Source");
-            objGat.GetComponent<PlayMusic>().Pause();
+            PlayPauseMusicSource(false);
 
 
             string prefabDef = Defines.GetPrefabDefaultKey();

@@ -98,8 +98,8 @@ namespace Start
 			menuSplash.gameObjectToActivate = menu;
 			sellario_UIManager ui = menu.AddComponent<sellario_UIManager>();
 
-			// The main panel, open from the start; the other panels open over it.
-			Animator mainPanel = Build.Panel("MainPanel", menu, true);
+			// The main panel, opened by the menu as it shows; the other panels take its place until Back.
+			Animator mainPanel = Build.Panel("MainPanel", menu);
 			GameObject main = mainPanel.gameObject;
 			Build.Set(ui, "initiallyOpen", mainPanel);
 			Build.Set(ui, "profileText", Build.Label("ProfileText", main));
@@ -123,7 +123,7 @@ namespace Start
 			Build.Set(saveLoad, "newProfileBut", Build.KeyBtn("New", profiles, "ProfilesNew", saveLoad.NewProfile));
 			Build.Set(saveLoad, "loadProfileBut", Build.KeyBtn("Load", profiles, "ProfilesLoad", () => { saveLoad.LoadProfile(); ui.ReloadProfileName(); }));
 			Build.Set(saveLoad, "deleteProfileBut", Build.KeyBtn("Delete", profiles, "ProfilesDelete", saveLoad.DeleteProfile));
-			Build.KeyBtn("Back", profiles, "Back", ui.CloseCurrent);
+			Build.KeyBtn("Back", profiles, "Back", () => ui.OpenPanel(mainPanel));
 			GameObject newBox = Build.Obj("NewProfileBox", menu, false);
 			newBox.AddComponent<sellario_SELLARIOFocus>().anim = profilesPanel;
 			Build.Set(saveLoad, "newProfileMSB", newBox);
@@ -154,7 +154,7 @@ namespace Start
 			language.AddComponent<Dropdown>();
 			language.AddComponent<sellario_DropdownLocalizer>().keys = new[] { "English", "Romanian" };
 			Build.KeyBtn("Save", options, "OptionsSave", optionsUI.SaveOptions);
-			Build.KeyBtn("Back", options, "Back", ui.CloseCurrent);
+			Build.KeyBtn("Back", options, "Back", () => ui.OpenPanel(mainPanel));
 
 			// Achievements: the list that sellario_QuickAchievements fills when the panel first opens (its rows
 			// are read with the active-only GetComponentsInChildren).
@@ -162,7 +162,7 @@ namespace Start
 			Build.KeyBtn("Achievements", main, "MainAchievements", () => ui.OpenPanel(achievementsPanel));
 			Build.Label("Title", achievementsPanel.gameObject, "Achievements", "Achievements");
 			Build.Achievements(achievementsPanel.gameObject, Build.Obj("List", achievementsPanel.gameObject));
-			Build.KeyBtn("Back", achievementsPanel.gameObject, "Back", ui.CloseCurrent);
+			Build.KeyBtn("Back", achievementsPanel.gameObject, "Back", () => ui.OpenPanel(mainPanel));
 
 			// Credits: toggled by its button, sliding in; pages browsed with next and previous.
 			GameObject credits = Build.Obj("CreditsPanel", menu, false);

@@ -87,7 +87,13 @@ namespace UnityEngine
 				return null;
 			}
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : new object[0];
-			return StartCoroutine((IEnumerator)m.Invoke(this, args));
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+		}
+
+		// Stops the coroutines of this behaviour started by that method name.
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopCoroutines(this, methodName);
 		}
 
 		public void Invoke(string methodName, float time)
@@ -98,6 +104,11 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvokes(this, methodName);
 		}
 	}
 }

@@ -29,6 +29,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal object waitingOn;
 		internal float resumeAt;
 		internal int yieldFrame;

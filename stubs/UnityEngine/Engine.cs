@@ -212,12 +212,19 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
 		{
-			var c = new Coroutine { owner = owner, routine = routine };
+			var c = new Coroutine { owner = owner, routine = routine, name = name };
 			coroutines.Add(c);
 			Step(c);
 			return c;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner, string name)
+		{
+			foreach (Coroutine c in coroutines)
+				if (c.owner == owner && c.name == name)
+					c.done = true;
 		}
 
 		static void Step(Coroutine c)
@@ -278,6 +285,11 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
 		{
 			invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time, rate = rate });
+		}
+
+		internal static void CancelInvokes(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(i => i.owner == owner && i.method == method);
 		}
 
 		static void RunInvokes()
