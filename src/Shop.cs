@@ -239,7 +239,7 @@ public class ShopManager : MonoBehaviour
 		}
 
 		SoundManager.PlayUISound(buySound.clip, sellario_QuickOptions.GetInstance().soundVolume);
-		GameObject buyParticleLocal = (GameObject)Instantiate(buyParticle, buyParticlePlayPos, Quaternion.identity);
+		GameObject buyParticleLocal = Instantiate(buyParticle, buyParticlePlayPos, Quaternion.identity);
 		// Throws if no object carries buyParticleParentCanvasName.
 		buyParticleLocal.transform.parent = GameObject.Find(buyParticleParentCanvasName).transform;
 

@@ -171,7 +171,7 @@ public class TownManager : MonoBehaviour
             return;
         }
 
-        Beautify beautify = (Beautify)cameraGameActive.GetComponent<Beautify>();
+        Beautify beautify = cameraGameActive.GetComponent<Beautify>();
         if (beautify == null)
         {
             Debug.LogError("Can't get the beautify script. Make sure you added one in the scene!");
@@ -183,7 +183,7 @@ public class TownManager : MonoBehaviour
         
         // A missing Antialiasing component only stops the rest of this method; Beautify has
         // already been set above.
-        Antialiasing antialiasing = (Antialiasing)cameraGameActive.GetComponent<Antialiasing>();
+        Antialiasing antialiasing = cameraGameActive.GetComponent<Antialiasing>();
         if (antialiasing == null)
         {
             Debug.LogError("Can't get the antialiasing script. Make sure you added one in the scene!");
@@ -398,7 +398,7 @@ public class TownManager : MonoBehaviour
         var sceneMgr = sellario_Singleton<sellario_SceneManager>.GetInstance();
         // Until level [0,2] has at least one star, the train is placed at the station's z and set
         // to stand still. After that it starts from the start position's z and runs.
-        if (sceneMgr.levelData != null && (int)sceneMgr.levelData[0, 2].bestStars >= 1)
+        if (sceneMgr.levelData != null && sceneMgr.levelData[0, 2].bestStars >= sellario_SceneManagerLevelData.medal_enum.bronze_medal)
         {
             trainIsTrainMoving = true;
             // Only z is taken from the marker object; x and y stay where the train was placed in
@@ -865,7 +865,7 @@ public class TownManager : MonoBehaviour
         {
             Debug.LogError("Can't get the dialog game object. Make sure you added one in the scene!");
         }        
-        sellario_QuickDialog sellario_dialog = (sellario_QuickDialog)dialog.GetComponent<sellario_QuickDialog>();
+        sellario_QuickDialog sellario_dialog = dialog.GetComponent<sellario_QuickDialog>();
         if (sellario_dialog == null)
         {
             Debug.LogError("Can't get the dialog script. Make sure you added one in the scene!");

@@ -22,7 +22,7 @@ public class AI_GenerateSmoke : MonoBehaviour {
 				
 				// Each copy is a new object and is never destroyed here, so the particle prefab
 				// must clean itself up.
-				GameObject go = (GameObject)GameObject.Instantiate(particleObject);
+				GameObject go = GameObject.Instantiate(particleObject);
 				go.transform.position = this.gameObject.transform.position;
 				go.gameObject.SetActive(true);
 			}

@@ -147,7 +147,7 @@ namespace IxneLor
 							Vector3 tmpPos = new Vector3(levelsStartPosition.x + j * -levelButtonsOffset.x, levelsStartPosition.y + i * levelButtonsOffset.y, -1.0f);
 
 							// Create the button for the level based on the given prefab.
-							levelButtons[k].butObject = Instantiate(levelButtonPrefab, tmpPos, Quaternion.identity) as GameObject;
+							levelButtons[k].butObject = Instantiate(levelButtonPrefab, tmpPos, Quaternion.identity);
 
 							// Add the button to the canvas.
 							levelButtons[k].butObject.transform.SetParent(lsParent.transform, false);
@@ -326,19 +326,19 @@ namespace IxneLor
 					// Set this level interactable.
 					tmpButton.interactable = true;
 
-					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 3)
+					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < sellario_SceneManagerLevelData.medal_enum.gold__medal)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star3NameMain, false);
 					}
 
-					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 2)
+					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < sellario_SceneManagerLevelData.medal_enum.silver_medal)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star2NameMain, false);
 					}
 
-					if ((int)sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < 1)
+					if (sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars < sellario_SceneManagerLevelData.medal_enum.bronze_medal)
 					{
 						// If the level wasn't finished, then disable all it's stars state image.
 						sellario_Utils.ChangeStateForGOWithName (prefabName + i.ToString () + sellario_UIDefines.star1NameMain, false);

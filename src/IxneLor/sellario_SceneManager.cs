@@ -132,7 +132,7 @@ namespace IxneLor {
 			// Both conditions must hold: a higher score with a lower medal than the stored one is
 			// rejected, and so is an equal score.
 			if (currentLevelData.bestScore < newScore && 
-			    (int)currentLevelData.bestStars <= (int)newStars) {
+			    currentLevelData.bestStars <= newStars) {
 				// update the score and the stars only if is a better score and a better star rating
 				// for example, if you have 1>no_medal 2>gold_medal, if you replay the second level,
 				// you can get silver_medal star, it's the inferior one, so don't save
