@@ -111,7 +111,7 @@ public class BuildingManager : MonoBehaviour
 	public BuildingButtonInfo[] buildingButtons;
 
     [SerializeField]
-    private BuildingButton[] displayButtons = new BuildingButton[4];
+    private BuildingButton[] displayButtons = new BuildingButton[buildingButtonsSize];
     [SerializeField]
     private InfoPanel infoPanel;
     [SerializeField]
@@ -162,10 +162,10 @@ public class BuildingManager : MonoBehaviour
 	/// </summary>
 	private void OnValidate()
 	{
-		if(displayButtons.Length != 4)
+		if(displayButtons.Length != buildingButtonsSize)
 		{
 			Debug.LogWarning("Don't change the building buttons array size!");
-			Array.Resize(ref displayButtons, 4);
+			Array.Resize(ref displayButtons, buildingButtonsSize);
 		}
 	}
 

@@ -8,7 +8,7 @@ public class QuickDialogExample : MonoBehaviour
 	void Start ()
 	{
 		// Find matches the object name exactly and only searches active objects.
-		GameObject tmpGO = GameObject.Find ("sellario_QuickDialog");
+		GameObject tmpGO = GameObject.Find (sellario_GODefines.quickDialogName);
 		if (tmpGO == null)
 		{
 			Debug.LogError ("Can't get the dialog game object. Make sure you added one in the scene!");

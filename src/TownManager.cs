@@ -859,7 +859,7 @@ public class TownManager : MonoBehaviour
         //We block the ui buttons
         uiManager.isBlocked = true;
         
-        var dialog = GameObject.Find("sellario_QuickDialog");
+        var dialog = GameObject.Find(sellario_GODefines.quickDialogName);
         // Both lookups only log when they fail; the calls after them still use the result.
         if (dialog == null)
         {

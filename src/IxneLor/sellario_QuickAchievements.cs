@@ -48,7 +48,7 @@ namespace IxneLor
 		public static sellario_QuickAchievements GetAchievementPrefabInScene ()
 		{
 			sellario_QuickAchievements achObject = null;
-			GameObject achObjectTemp = GameObject.Find ("sellario_QuickAchievements");
+			GameObject achObjectTemp = GameObject.Find (sellario_GODefines.quickAchievementsName);
 			if (achObjectTemp == null) {
 				// Couldn't find the object in the scene. Report it to the console.
 				Debug.LogError ("Can't get the achievement game object. Make sure you added one in the scene!");

@@ -29,7 +29,7 @@ namespace IxneLor
 		/// Moves HIDDEN -&gt; GETIN -&gt; SHOWN -&gt; GETOUT -&gt; HIDDEN; starting a new notice
 		/// while one is active destroys the old one and restarts at GETIN.
 		/// </summary>
-		private int state = 0;
+		private int state = NOTIF_HIDDEN;
 		// Notification states
 		private const int NOTIF_HIDDEN = 0;
 		private const int NOTIF_GETIN = 1;

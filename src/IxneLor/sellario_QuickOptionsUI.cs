@@ -89,7 +89,7 @@ namespace IxneLor
         /// </summary>
         private void YesAction()
         {
-            sellario_SceneManager.LoadLevelAsync("MainMenu", false);
+            sellario_SceneManager.LoadLevelAsync(sellario_UIDefines.levelMainMenuName, false);
         }
     }
 }
