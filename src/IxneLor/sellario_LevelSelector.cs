@@ -304,8 +304,8 @@ namespace IxneLor
 				sellario_Utils.ChangeStateForGOWithName(prefabName + i.ToString (), false);
 			}
 
-			// Check if all the levels are unlocked. The boolean will be used to see if we need to display or not the next button (the user has finished the game).
-			bool allLevelsUnlocked = true;
+			// Check if all the levels on the page are locked. The caller then shows the page's locked text.
+			bool allLevelsLocked = true;
 
 			// Page index * levels per page (a short last row holds fewer than columns * rows).
 			for (int i = sceneManager.currentPageIndex * sceneManager.levelData.GetLength (0); i < (sceneManager.currentPageIndex + 1) * sceneManager.levelData.GetLength (0); ++i)
@@ -350,8 +350,8 @@ namespace IxneLor
 						}
 						else
 						{
-							// An unlocked level without stars means the game is not finished.
-							allLevelsUnlocked = false;
+							// An unlocked level without stars is playable.
+							allLevelsLocked = false;
 						}
 					}
 
@@ -360,7 +360,7 @@ namespace IxneLor
 					// disableAllButtons is set.
 					if (!disableAllButtons && sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestStars > 0)
 					{
-						allLevelsUnlocked = false;
+						allLevelsLocked = false;
 
 						// The level was already finished. Set the score text.
 						sellario_UtilsUI.SetTextForGivenObject(prefabName + i.ToString() + sellario_UIDefines.scoreNameMain, sceneManager.levelData [tmpLevelDataFormattedIndex, sceneManager.currentPageIndex].bestScore.ToString());
@@ -372,7 +372,7 @@ namespace IxneLor
 				}
 			}
 
-			return allLevelsUnlocked;
+			return allLevelsLocked;
 		}
 	}
 }

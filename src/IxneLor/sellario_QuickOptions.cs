@@ -80,18 +80,18 @@ namespace IxneLor
             UnityEngine.PlayerPrefs.SetFloat(prefabPrefix + sellario_PrefsDefines.musicVolumeOption, musicVolume);
             UnityEngine.PlayerPrefs.SetInt(prefabPrefix + sellario_PrefsDefines.fullScreenOption, isFullScreen ? 1 : 0);
             UnityEngine.PlayerPrefs.SetInt(prefabPrefix + sellario_PrefsDefines.highQualityOption, isHighQuality ? 1 : 0);
-            TownManager tmPlayerMan = null;
+            TownManager townManager = null;
             // TownManager is looked up by object name and is optional; the options still save when
             // no such object exists in the scene.
             UnityEngine.GameObject tempGo = UnityEngine.GameObject.Find("TownManager");
             if (tempGo != null)
             {
-                tmPlayerMan = (TownManager)tempGo.GetComponent("TownManager");
+                townManager = (TownManager)tempGo.GetComponent("TownManager");
             }
 
-            if (tmPlayerMan != null)
+            if (townManager != null)
             {
-                tmPlayerMan.ChangeGameQuality();
+                townManager.ChangeGameQuality();
             }
 
             // Flushes all four keys to disk in one write after the town quality has been

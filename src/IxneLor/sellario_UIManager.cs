@@ -554,16 +554,16 @@ namespace IxneLor
 
         private void PlayPauseMusicSource(bool play)
         {
-            GameObject objGat = GameObject.Find(musicSourceName);
-            if (objGat != null)
+            GameObject musicSourceObject = GameObject.Find(musicSourceName);
+            if (musicSourceObject != null)
             {
                 if (play)
                 {
-                    objGat.GetComponent<PlayMusic>().Resume();
+                    musicSourceObject.GetComponent<PlayMusic>().Resume();
                 }
                 else
                 {
-                    objGat.GetComponent<PlayMusic>().Pause();
+                    musicSourceObject.GetComponent<PlayMusic>().Pause();
 
                 }
             }
