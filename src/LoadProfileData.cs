@@ -7,7 +7,6 @@ public class LoadProfileData : MonoBehaviour
     void Start()
     {
         sellario_QuickSerialization quickSerializer = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
-        quickSerializer = sellario_Singleton<sellario_QuickSerialization>.GetInstance();
 
         string prefabPrefix = Defines.GetPrefabDefaultKey();
         string selectedProfile = PlayerPrefs.GetString(prefabPrefix + sellario_PrefsDefines.selectedProfilePref);

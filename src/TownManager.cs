@@ -162,7 +162,7 @@ public class TownManager : MonoBehaviour
     {
         // Any stored value other than 0 turns the effects on, and a missing key defaults to 1,
         // which means on.
-        bool enableCameraEffects = PlayerPrefs.GetInt(Defines.GetPrefabDefaultKey() + sellario_PrefsDefines.highQualityOption, 1) == 0 ? false : true;
+        bool enableCameraEffects = PlayerPrefs.GetInt(Defines.GetPrefabDefaultKey() + sellario_PrefsDefines.highQualityOption, 1) != 0;
 
         var cameraGameActive = GameObject.Find("RTS_Camera_Game");
         if (cameraGameActive == null)

@@ -40,7 +40,7 @@ namespace IxneLor
             string prefabPrefix = Defines.GetPrefabDefaultKey();
             soundVolume = UnityEngine.PlayerPrefs.GetFloat(prefabPrefix + sellario_PrefsDefines.sfxVolumeOption, 1.0f);
             musicVolume = UnityEngine.PlayerPrefs.GetFloat( prefabPrefix + sellario_PrefsDefines.musicVolumeOption, 1.0f);
-            isHighQuality = UnityEngine.PlayerPrefs.GetInt(prefabPrefix + sellario_PrefsDefines.highQualityOption, 1) == 0 ? false : true;
+            isHighQuality = UnityEngine.PlayerPrefs.GetInt(prefabPrefix + sellario_PrefsDefines.highQualityOption, 1) != 0;
             // Quality index follows the flag: high maps to level 1 and low to level 0 of the
             // QualitySettings names list.
             SetQualityWindow(isHighQuality ? 1 : 0);
@@ -49,7 +49,7 @@ namespace IxneLor
             {
                 // With loadScreen set, the saved flag wins, defaulting to fullscreen when nothing
                 // was saved; otherwise the current window mode is kept.
-                isFullScreen = UnityEngine.PlayerPrefs.GetInt(prefabPrefix + sellario_PrefsDefines.fullScreenOption, 1) == 0 ? false : true;
+                isFullScreen = UnityEngine.PlayerPrefs.GetInt(prefabPrefix + sellario_PrefsDefines.fullScreenOption, 1) != 0;
             }
             else
             {

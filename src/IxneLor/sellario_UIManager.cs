@@ -101,7 +101,7 @@ namespace IxneLor
                 playSolitaireButton.enabled = false;
                 playMatch3Button.enabled = false;
                 showShopButton.enabled = false;
-                showMainMenuButton.enabled = false; ;
+                showMainMenuButton.enabled = false;
                 building1Button.enabled = false;
                 rtsCameraObject.BlockCamera();
                 isBlocked = true;
@@ -114,7 +114,7 @@ namespace IxneLor
                 playSolitaireButton.enabled = true;
                 playMatch3Button.enabled = true;
                 showShopButton.enabled = true;
-                showMainMenuButton.enabled = true; ;
+                showMainMenuButton.enabled = true;
                 building1Button.enabled = true;
                 if (buildingManager != null)
                 {
@@ -360,7 +360,7 @@ namespace IxneLor
 
                 // Default 1 means fullscreen when no preference is stored; this only flips the
                 // stored preference, applying it is left to other code.
-                bool fullScreen = (PlayerPrefs.GetInt(prefabDef + sellario_PrefsDefines.fullScreenOption, 1) != 0) ? true : false;
+                bool fullScreen = PlayerPrefs.GetInt(prefabDef + sellario_PrefsDefines.fullScreenOption, 1) != 0;
                 PlayerPrefs.SetInt(prefabDef + sellario_PrefsDefines.fullScreenOption, fullScreen ? 0 : 1);
             }
         }
@@ -873,7 +873,7 @@ namespace IxneLor
             {
                 sceneManager.gameMoneyWasUpdated = true;
             }
-            bool isGold = (gold > 0) ? true : false;
+            bool isGold = gold > 0;
             StartCoroutine(ShowStars(stars, goldCardsText, goldGoldCardsText, goldBonusText, goldTotalText, volume, isGold));
             Debug.Log("Game finished.");
         }
@@ -1088,7 +1088,7 @@ namespace IxneLor
             if (sceneManager.currentPageIndex > 0)
             {
                 sceneManager.currentPageIndex--;
-                sceneManager.currentLevelIndex = sceneManager.levelData.GetLength(0) - 1; ;
+                sceneManager.currentLevelIndex = sceneManager.levelData.GetLength(0) - 1;
                 pageText.text = (sceneManager.currentPageIndex + 1).ToString();
                 CalculateButtonsAndText(sceneManager);
 
