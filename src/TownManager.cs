@@ -365,7 +365,7 @@ public class TownManager : MonoBehaviour
         if (townPopulation > 20)
         {
             // Each pick removes the chosen horse from the list, so no horse is chosen twice. The
-            // shown code does not check the count; calling this again on the same list, or with
+            // count is not checked; calling this again on the same list, or with
             // fewer than four horses, can pick from an empty list.
             int x = UnityEngine.Random.Range(0, saloonHorses.Count);
             saloonHorses[x].gameObject.SetActive(true);

@@ -456,7 +456,7 @@ namespace IxneLor {
 		}
 		
 		public void LoadData() {
-			// reset only the sucep loader.
+			// A new game only resets the data.
 			if (this.isNewGame == true) {
 				this.ResetData();
 				return;

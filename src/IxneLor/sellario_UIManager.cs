@@ -904,7 +904,7 @@ namespace IxneLor
                     qs.SetAchievement("ACH3", 1.0f);
                 }
 
-                // Mission #19: making sure all levels are golden before awarding this one
+                // Making sure all levels are golden before awarding this one
                 if (sceneManager.levelData[sceneManager.levelData.GetLength(0) - 1, sceneManager.levelData.GetLength(1) - 1].bestStars == sellario_SceneManagerLevelData.medal_enum.gold__medal)
                 {
                     bool allLevelsGold = true;
