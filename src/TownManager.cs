@@ -365,8 +365,8 @@ public class TownManager : MonoBehaviour
         if (townPopulation > 20)
         {
             // Each pick removes the chosen horse from the list, so no horse is chosen twice. The
-            // count is not checked; calling this again on the same list, or with
-            // fewer than four horses, can pick from an empty list.
+            // count is not checked; calling this again on the same list, or with fewer than four
+            // horses, can pick from an empty list.
             int x = UnityEngine.Random.Range(0, saloonHorses.Count);
             saloonHorses[x].gameObject.SetActive(true);
             saloonHorses.Remove(saloonHorses[x]);
